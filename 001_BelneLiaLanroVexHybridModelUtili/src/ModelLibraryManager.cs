@@ -262,8 +262,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         //LM_GetAllModelNames
         private string[] GetAllModelNames(ref ModelEquations.IModelLibrary library)
         {
-            // Returns bare model names, meaning the file name after the last backslash with the
-            // ".athm" part removed. For example, "C:\lib\Pump.athm" gives "Pump".
+            // Returns bare model names, meaning the file name after the last directory separator
+            // with the ".athm" part removed. For example, "C:\lib\Pump.athm" gives "Pump".
             string[] pAllModelNames = null;
             if (library != null)
             {
@@ -275,7 +275,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     string filenameWithExt;
                     string fileName;
                     string ext;
-                    int indx = ct.LastIndexOf('\\');
+                    int indx = ct.LastIndexOf(Path.DirectorySeparatorChar);
                     filenameWithExt = ct.Substring(indx + 1);
                     indx = filenameWithExt.LastIndexOf(".athm", StringComparison.OrdinalIgnoreCase);
                     // Assumes every FilePath contains ".athm". If it did not, indx would be -1 and
@@ -319,10 +319,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             string finalName = modelName;
             string[] AllModels = null;
 
-            // Existence is checked against the per-user design folder, even when pathToLibrary
-            // points somewhere else. The paths are then searched in the library chosen by
-            // pathToLibrary.
-            AllModels = GetAllModels();
+            // Existence is checked against the library chosen by pathToLibrary (the per-user
+            // design folder when it is null or empty). The paths are then searched in that library.
+            AllModels = string.IsNullOrEmpty(pathToLibrary) ? GetAllModels() : GetAllModelsByPath(pathToLibrary);
             if (AllModels != null && AllModels.Count() > 0)
             {
                 if (FindModel(modelName, ref AllModels) >= 0)
@@ -366,12 +365,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     {
                         foreach (var file in AllModelsFilePath)
                         {
-                            // Matches when the ".athm" file name appears at index 2 or later in
-                            // the full path, ignoring case. The loop does not stop at the first
-                            // hit, so the last matching path wins. A shorter name can also match a
-                            // longer one that ends with it, for example "Pump.athm" matches
-                            // "MyPump.athm".
-                            if (file.LastIndexOf(finalName, StringComparison.OrdinalIgnoreCase) >= 2)
+                            // Matches when the file name is the ".athm" name, ignoring case, so
+                            // "Pump.athm" does not match "MyPump.athm".
+                            if (string.Equals(Path.GetFileName(file), finalName, StringComparison.OrdinalIgnoreCase))
                             {
                                 modelFilePath = file;
                             }
@@ -759,8 +755,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 //Here we get the Port
                 IEnumerable<ModelEquations.IMaterialPort> inlp = equationModel.InletPorts;
                 // A port variable belongs to an inlet when its written name starts with the port
-                // name. A variable whose name starts with two port names, for example "In" and
-                // "Inlet", is added once for each.
+                // name and '_'. A variable whose name starts with two port names, for example "In"
+                // and "In_A", is added once for each.
                 if( inlp != null)
                 {
                     foreach( var iron in inlp )
@@ -780,7 +776,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                 // Contains is redundant with IndexOf == 0. Both comparisons are
                                 // ordinal and case-sensitive.
                                 if (variable.Contains(nameOfPort) &&
-                                    variable.IndexOf(nameOfPort) == 0)
+                                    variable.IndexOf(nameOfPort + "_") == 0)
                                 {
                                     pInletPortVariables.Add(variable);
                                 }
@@ -827,7 +823,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                             foreach (var nameOfPort in outletPortInps)
                             {
                                 if (variable.Contains(nameOfPort) &&
-                                    variable.IndexOf(nameOfPort) == 0)
+                                    variable.IndexOf(nameOfPort + "_") == 0)
                                 {
                                     pOutletPortVariables.Add(variable);
                                 }
@@ -1686,9 +1682,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
             //variables
             DateTime workingtStamp = DateTime.Now;
-            // Formatted with the current culture, unlike CreateModelTemplateB, so day and month
-            // names follow the machine locale.
-            string tstmpMainblock = workingtStamp.ToString("ddd MMM dd HH:mm:ss yyyy");
+            // Formatted with the invariant culture, as in CreateModelTemplateB, so day and month
+            // names stay English whatever the machine locale.
+            string tstmpMainblock = workingtStamp.ToString("ddd MMM dd HH:mm:ss yyyy", System.Globalization.CultureInfo.InvariantCulture);
             string mainBlockname = "MM \"38.0\" DATETIME \"" + tstmpMainblock + "\"\r\n";
             const string firstLoinInMainBlock = " MACHINE \"WIN32\"\r\n";
 
@@ -1767,9 +1763,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             string firstLoinInMainBlock = " MACHINE \"WIN32\"\r\n";
             string seconLoinInMainBlock;
 
-            // A modelType of 0 selects the HYBMODEL block, and any other value selects SENSOR
-            // HYBSENSOR. This is the reverse of GetTypeOfModel, where 0 means Sensor.
-            if (modelType == 0)
+            // A modelType of 0 (Sensor, as in GetTypeOfModel) selects SENSOR HYBSENSOR, and any
+            // other value selects the HYBMODEL block.
+            if (modelType != 0)
             {
                 seconLoinInMainBlock = " ? BLOCK HYBMODEL ######## ? ; ENG ; \\ PARAMETERS MODEL-NAME = \"" + modelName + "\" \\\r\n";
             }
@@ -1839,8 +1835,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         public bool CreateModelPortXml(ref string strPortDef,
                                        string modelName, string pathToLibrary)
         {
-            // Always returns true. An empty strPortDef means the model has no ports or could not
-            // be found.
+            // Returns false, with strPortDef empty, when the model has no ports or could not be
+            // found.
             bool ret = true;
             strPortDef = "";
 
@@ -1950,6 +1946,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             else
             {
                 strPortDef = "";
+                ret = false;
             }
             return ret;
         }
@@ -2045,8 +2042,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     string tmpDStrUpp = "";
                     List<string> tmpLimits = new List<string>();
 
-                    // The loop has no break, so when several variables match ignoring case, the
-                    // last one wins.
+                    // The loop stops at the first variable that matches ignoring case, as its
+                    // sibling lookups do.
                     foreach (Variable vari in Variables)
                     {
                         string tmpStr = vari.Write();
@@ -2084,6 +2081,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                             }
                             tmpDStrLw = tmpLw.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             tmpDStrUpp = tmpUpr.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            break;
                         }
                     }
                     tmpLimits.Add(tmpDStrLw);
@@ -2204,8 +2202,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             DateTime fileDateTime;
             //make a full path name
             string pathWithFileName;
-            if (pathToLibrary == null){
-                // When pathToLibrary is null, m_designPath from the last library access is used.
+            if (string.IsNullOrEmpty(pathToLibrary)){
+                // When pathToLibrary is null or empty, m_designPath from the last library access is used.
                 // No model lookup is done here. File.GetLastWriteTime returns its fixed default
                 // date instead of throwing when the file does not exist.
                 pathWithFileName = m_designPath;
@@ -2213,7 +2211,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             else{
                  pathWithFileName = pathToLibrary;
             }
-            pathWithFileName=pathWithFileName+"\\"+modelName +".athm";
+            pathWithFileName=Path.Combine(pathWithFileName, modelName +".athm");
             fileDateTime = File.GetLastWriteTime(pathWithFileName);
             return fileDateTime.ToString();
         }
@@ -2374,7 +2372,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         tmpStr = tmpStr + "|";
                         tmpStr = tmpStr + variable.Substring(ii, 17);
                         tmpStr = tmpStr + "|";
-                        tmpStr = tmpStr + variable.Substring(ii + 17);
+                        tmpStr = tmpStr + variable.Substring(ii + 17).TrimStart('_');
                     }
                     else //thermal variable
                     {
