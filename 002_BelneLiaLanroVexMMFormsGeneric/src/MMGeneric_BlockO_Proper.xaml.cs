@@ -1,4 +1,3 @@
-using BelneLia.LanroVex.MM.Types;
 using BelneLia.LanroVex.MMControls;
 using System.Runtime.InteropServices;
 using System.Windows.Controls;

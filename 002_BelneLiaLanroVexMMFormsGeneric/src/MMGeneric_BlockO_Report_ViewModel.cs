@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 using System.ComponentModel;
 using System.Windows;

@@ -1,6 +1,6 @@
 using System.Globalization;
 using System.Resources;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.Localization;
 using Properties = BelneLia.LanroVex.Localization.Properties.Resources;

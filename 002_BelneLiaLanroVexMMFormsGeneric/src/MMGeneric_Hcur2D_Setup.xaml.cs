@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Markup;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 
 namespace BelneLia.LanroVex.MMForms.Generic

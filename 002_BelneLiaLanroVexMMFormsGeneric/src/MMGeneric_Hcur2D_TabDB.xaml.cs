@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Markup;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.WpfControls.Engineering;
 

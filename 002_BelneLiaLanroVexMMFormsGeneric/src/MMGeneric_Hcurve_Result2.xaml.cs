@@ -1,6 +1,6 @@
 namespace BelneLia.LanroVex.MMForms.Generic
 {
-    using BelneLia.CydaRa.CxsViewModel;
+    using BelneLia.BravilioCxs.CxsViewModel;
     using BelneLia.LanroVex.MMControls;
     using System.Runtime.InteropServices;
 

@@ -1,6 +1,6 @@
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.MMControls;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Windows.Input;
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 
 namespace BelneLia.LanroVex.MMForms.Generic

@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MMControls.CompositeEvents;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 
 namespace BelneLia.LanroVex.MMForms.Generic
 {

@@ -2,9 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.InteropServices;
 using BelneLia.LanroVex.MMControls;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
-using BelneLia.CydaRa;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs;
 using BelneLia.LanroVex.MMControls.CompositeEvents;
 
 namespace BelneLia.LanroVex.MMForms.Generic

@@ -1,7 +1,7 @@
 using System;
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MMControls.CompositeEvents;
 using System.Windows;

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using Infragistics.Windows;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.Localization;
-using CMForms;
 
 namespace BelneLia.LanroVex.MMForms.Generic
 {

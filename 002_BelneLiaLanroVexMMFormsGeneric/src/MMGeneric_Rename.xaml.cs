@@ -1,5 +1,5 @@
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Composite.Events;
 using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.BravilioCxs.CxsViewModel.ViewDataV2;

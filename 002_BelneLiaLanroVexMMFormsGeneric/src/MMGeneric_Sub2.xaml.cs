@@ -2,10 +2,10 @@ namespace BelneLia.LanroVex.MMForms.Generic
 {
 using System.Runtime.InteropServices;
 using System.Windows;
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.Converters;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.Converters;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MMControls.BravilioObject;
 using Microsoft.Practices.Composite.Presentation.Commands;

@@ -1,8 +1,5 @@
 using BelneLia.LanroVex.MMControls;
 
-using CXSViewModel;
-using CXSUtilityModel;
-using CXSViewModel.MVVMBase;
 using System.Windows.Controls;
 
 namespace BelneLia.LanroVex.MMForms.Generic

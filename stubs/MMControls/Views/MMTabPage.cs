@@ -1,0 +1,263 @@
+// Stand-in for the simulator's forms framework views (BelneLia.LanroVex.MMControls): the tab page
+// and tab template that create their view model and join their named controls to it. Only the
+// members the pages call.
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using System.Windows.Input;
+using BelneLia.BravilioCxs.CxsViewModel;
+
+namespace BelneLia.LanroVex.MMControls
+{
+    /// <summary>
+    /// A tab page. Setting ViewModelType creates the view model, attaches it to MMHost.Current with
+    /// this page as its view and makes it the DataContext; when the page first loads the host
+    /// updates it and the named controls are joined to it by name (see MMViewJoiner).
+    /// </summary>
+    public class MMTabPage : UserControl
+    {
+        private Type _viewModelType;
+        private bool _joined;
+
+        public MMTabPage()
+        {
+            Loaded += OnPageLoaded;
+        }
+
+        public Type ViewModelType
+        {
+            get { return _viewModelType; }
+            set
+            {
+                _viewModelType = value;
+                CxvViewModel oldValue = DataContext as CxvViewModel;
+                CxvViewModel newValue = MMViewJoiner.CreateViewModel(value, this);
+                DataContext = newValue;
+                OnViewModelChanged(oldValue, newValue);
+            }
+        }
+
+        protected virtual void OnViewModelChanged(CxvViewModel oldValue, CxvViewModel newValue)
+        {
+        }
+
+        private void OnPageLoaded(object sender, RoutedEventArgs e)
+        {
+            if (!_joined)
+            {
+                _joined = true;
+                MMViewJoiner.Start(this);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A tab page that takes pasted data dropped on it.
+    /// </summary>
+    public class MMTabPagePastable : MMTabPage
+    {
+        public MMTabPagePastable()
+        {
+            AllowDrop = true;
+        }
+
+        /// <summary>
+        /// Whether a drop may paste here: when it lands on the page itself.
+        /// </summary>
+        protected virtual bool IsAllowedPasteTarget(DragEventArgs e)
+        {
+            return e.OriginalSource == this;
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            if (!IsAllowedPasteTarget(e))
+            {
+                e.Effects = DragDropEffects.None;
+                e.Handled = true;
+            }
+            base.OnDragOver(e);
+        }
+    }
+
+    /// <summary>
+    /// A page made of tabs (MMTabItem), with a view model like MMTabPage.
+    /// </summary>
+    public class MMTabTemplate : TabControl
+    {
+        private Type _viewModelType;
+        private bool _joined;
+
+        public MMTabTemplate()
+        {
+            Loaded += OnTemplateLoaded;
+        }
+
+        public Type ViewModelType
+        {
+            get { return _viewModelType; }
+            set
+            {
+                _viewModelType = value;
+                DataContext = MMViewJoiner.CreateViewModel(value, this);
+            }
+        }
+
+        private void OnTemplateLoaded(object sender, RoutedEventArgs e)
+        {
+            if (!_joined)
+            {
+                _joined = true;
+                MMViewJoiner.Start(this);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A tab; when its data is a tab state it is enabled while accessible.
+    /// </summary>
+    public class MMTabItem : TabItem
+    {
+        public MMTabItem()
+        {
+            DataContextChanged += (sender, e) =>
+            {
+                if (e.NewValue is BravilioCxs.CxsViewModel.ViewData.CxvTabItemPropertyData)
+                {
+                    SetBinding(IsEnabledProperty, new Binding("IsAccessible"));
+                }
+            };
+        }
+    }
+
+    public class MMTabStrip : TabControl
+    {
+    }
+
+    /// <summary>
+    /// Joins a view's named controls to its view model by the pages' naming: a button cmdX runs
+    /// cmdX_Command; a grid X shows X_GridData, writes SelectedRowIndexes and
+    /// AllSelectedRecordsCount, and runs grid_RowDoubleClickCommand (or RowDoubleClick_Command) on
+    /// a double click; any other control X (not already given a DataContext) shows the first of
+    /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify.
+    /// </summary>
+    internal static class MMViewJoiner
+    {
+        private static readonly string[] DataSuffixes = { "_var1", "_var", "_MultiMap", "_lines", "_Status", "_VarCol1", "_Modify" };
+
+        public static CxvViewModel CreateViewModel(Type viewModelType, FrameworkElement view)
+        {
+            if (viewModelType == null)
+            {
+                return null;
+            }
+            MMViewModel viewModel = (MMViewModel)Activator.CreateInstance(viewModelType);
+            return MMHost.Current.Attach(viewModel, null, view);
+        }
+
+        public static void Start(FrameworkElement view)
+        {
+            MMViewModel viewModel = view.DataContext as MMViewModel;
+            if (viewModel == null)
+            {
+                return;
+            }
+            MMHost.Current.UpdateData(viewModel);
+            Join(view, viewModel);
+        }
+
+        private static void Join(DependencyObject element, MMViewModel viewModel)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(element))
+            {
+                FrameworkElement control = child as FrameworkElement;
+                if (control != null && !string.IsNullOrEmpty(control.Name))
+                {
+                    JoinControl(control, viewModel);
+                }
+                if (child is DependencyObject)
+                {
+                    Join((DependencyObject)child, viewModel);
+                }
+            }
+        }
+
+        private static bool Has(MMViewModel viewModel, string propertyName)
+        {
+            return viewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Any(p => p.Name == propertyName);
+        }
+
+        private static void JoinControl(FrameworkElement control, MMViewModel viewModel)
+        {
+            string name = control.Name;
+            ButtonBase button = control as ButtonBase;
+            if (button != null && Has(viewModel, name + "_Command"))
+            {
+                button.SetBinding(ButtonBase.CommandProperty, new Binding(name + "_Command") { Source = viewModel });
+                return;
+            }
+            MMScrollAreaBase grid = control as MMScrollAreaBase;
+            if (grid != null && Has(viewModel, name + "_GridData"))
+            {
+                JoinGrid(grid, viewModel, name + "_GridData");
+                return;
+            }
+            if (control.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue
+                || BindingOperations.IsDataBound(control, FrameworkElement.DataContextProperty))
+            {
+                return;
+            }
+            string member = DataSuffixes.Select(s => name + s).FirstOrDefault(m => Has(viewModel, m));
+            if (member != null)
+            {
+                control.SetBinding(FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
+            }
+        }
+
+        private static void JoinGrid(MMScrollAreaBase grid, MMViewModel viewModel, string member)
+        {
+            if (grid.Items.Count == 0)
+            {
+                grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(member) { Source = viewModel });
+            }
+            grid.SelectionChanged += (sender, e) =>
+            {
+                IList rows = grid.ItemsSource as IList;
+                ObservableCollection<int> indexes = new ObservableCollection<int>();
+                foreach (object item in grid.SelectedItems)
+                {
+                    int index = rows == null ? -1 : rows.IndexOf(item);
+                    if (index >= 0)
+                    {
+                        indexes.Add(index);
+                    }
+                }
+                SetProperty(viewModel, "SelectedRowIndexes", indexes);
+                SetProperty(viewModel, "AllSelectedRecordsCount", indexes.Count);
+            };
+            grid.MouseDoubleClick += (sender, e) =>
+            {
+                ICommand command = (viewModel.ResolveViewPropertyPath("grid_RowDoubleClickCommand") ?? viewModel.ResolveViewPropertyPath("RowDoubleClick_Command")) as ICommand;
+                if (command != null && command.CanExecute(null))
+                {
+                    command.Execute(null);
+                }
+            };
+        }
+
+        private static void SetProperty(object target, string name, object value)
+        {
+            PropertyInfo property = target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == name && p.CanWrite);
+            if (property != null)
+            {
+                property.SetValue(target, value, null);
+            }
+        }
+    }
+}
