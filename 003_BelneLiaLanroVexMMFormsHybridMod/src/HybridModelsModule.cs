@@ -2,7 +2,8 @@ using System.ComponentModel;
 using BelneLia.LanroVex.Infrastructure;
 using BelneLia.LanroVex.MMControls;
 using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace BelneLia.LanroVex.MMForms.HybridModels
 {

@@ -5,7 +5,7 @@ using BelneLia.LanroVex.Localization;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.Engineering.GridControls;
 using BelneLia.Visualisation.CommonShell;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;

@@ -27,8 +27,8 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
         }
 
         /// <summary>
-        /// Builds the variable-kind list on the first call only. Later calls return the cached list
-        /// and ignore oplist, so the first caller's filter applies to everyone.
+        /// Builds the variable-kind list on the first call only and caches it whole. Each call
+        /// filters it by its own oplist.
         /// </summary>
         public static List<VarType> VAVarTypeInit(IEnumerable<string> oplist)
         {
@@ -58,6 +58,8 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                 // UCase and never MCase.
                 VarTypes.Add(new VarType { MCase = "PSD-Var", UCase = "SUBSATTR-VAR" });
                 VarTypes.Add(new VarType { MCase = "Work-Power", UCase = "WORK-POWER" });
+            }
+            {
 
                 List<VarType> filteredOpTypes = new List<VarType>();
 
@@ -93,9 +95,9 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                         }
                     }
 
-                    // Replaces the cache with the filtered list. An oplist that matches nothing
-                    // caches an empty list, and that empty list is what later calls get.
-                    VarTypes = filteredOpTypes;
+                    // Returns this caller's own filtered list; the cache keeps every kind. An
+                    // oplist that matches nothing gives an empty list.
+                    return filteredOpTypes;
                 }
             }
 

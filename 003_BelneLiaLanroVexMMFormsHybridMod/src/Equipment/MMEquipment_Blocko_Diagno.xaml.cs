@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using BelneLia.CydaRa.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MMForms.HybridModels;
 using System.Runtime.CompilerServices;

@@ -45,6 +45,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
     public MMEquipment_Results()
     {
       InitializeComponent();
+      this.ViewModelType = typeof(MMEquipment_Results_ViewModel);
     }
   }
 }

@@ -70,7 +70,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
     }
 
     // NOOUT
-    public static readonly CxvPropertyDeclaration NoOutput_state_Property = CxvPropertyDeclaration.Register("NoOutput_state", typeof(MMEquipment_Input_Config_ViewModel),
+    public static readonly CxvPropertyDeclaration NoOutput_state_Property = CxvPropertyDeclaration.Register("NoOutput_state", typeof(MMEquipment_Results_Summary_ViewModel),
       new CxvGroupBoxProperty()
       {
         IsVisibleCondition = new CxvLogicalTest { DataPath = "@main.CC Nodes.NOOUT" }

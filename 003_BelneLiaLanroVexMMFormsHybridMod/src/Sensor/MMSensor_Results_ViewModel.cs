@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BelneLia.CydaRa;
-using BelneLia.CydaRa.CxsViewModel;
-using BelneLia.CydaRa.CxsViewModel.ViewData;
+using BelneLia.BravilioCxs;
+using BelneLia.BravilioCxs.CxsViewModel;
+using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.MMControls;
 
 namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
@@ -585,6 +585,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 				{
 					unit = selectedUnit;
 				}
+				_defaultUnit = unit;
 				this.SelectedUnit = unit;
 				base.OnViewChanged();
 			}

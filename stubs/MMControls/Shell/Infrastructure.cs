@@ -41,6 +41,14 @@ namespace BelneLia.Visualisation.CommonShell
     {
         object ActiveWindow { get; }
     }
+
+    /// <summary>
+    /// The host side's shell: the host sets the window in front.
+    /// </summary>
+    public class ShellApplication : IShellApplication
+    {
+        public object ActiveWindow { get; set; }
+    }
 }
 
 namespace BelneLia.Visualisation.CommonShell.Infrastructure.Wpf
