@@ -74,6 +74,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             var vm = DataContext as MMGeneric_Results_Status_ViewModel;
             // If the view model has not been attached yet, there is nothing to sync.
             if (vm == null) return;
+            vm.ResolveUpdateParameter("extra_message_path", path);
         }
 
         protected override void OnViewModelChanged(CxvViewModel oldValue,

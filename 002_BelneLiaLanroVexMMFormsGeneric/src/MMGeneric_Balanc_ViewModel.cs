@@ -744,9 +744,9 @@ namespace BelneLia.LanroVex.MMForms.Generic
 			"@main.Output.BAL_NNCR_FLW"
 		}
             });
-            // The generated column's visibility is the Or of two tests on the generated mole
+            // The generated column's visibility is the And of two tests on the generated mole
             // total: that the value is not missing, and that it is not 0.0. The column shows when
-            // either test passes.
+            // both tests pass.
             GeneratedVisible_Property = CxvPropertyDeclaration.Register("GeneratedVisible", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(new CxvLogicalProperty
             {
                 Tests = 
@@ -763,7 +763,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             Value = 0.0
           }
         },
-                Operator = CxvLogicalOperator.Or
+                Operator = CxvLogicalOperator.And
             }));
             // The extra row shows only when the non-conventional inbound mass flow is not DBNull.
             // The other three non-conventional values do not affect its visibility.

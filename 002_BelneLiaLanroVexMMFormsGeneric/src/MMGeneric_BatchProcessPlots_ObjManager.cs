@@ -195,13 +195,13 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 this.ResolvedCxsProvider.SuspendNotifications();
 
                 string newId;
-                this.ShowAddChildDialog(ExpandDataPath("@main"), out newId, true);
+                bool? addChoice = this.ShowAddChildDialog(ExpandDataPath("@main"), out newId, true);
                 
                 IList gridData = this.grdChild_GridData as IList;        // IList has a count and canindex 
-                // Copying only happens when exactly one row is selected and its index is inside
-                // the grid data; otherwise the dialog's child stays as created, with nothing
-                // copied.
-                if (null != gridData && null != SelectedRowIndexes && SelectedRowIndexes.Count == 1 && gridData.Count > SelectedRowIndexes[0])
+                // Copying only happens when the dialog returns true, exactly one row is selected
+                // and its index is inside the grid data; otherwise the dialog's child, if any,
+                // stays as created, with nothing copied.
+                if (addChoice == true && null != gridData && null != SelectedRowIndexes && SelectedRowIndexes.Count == 1 && gridData.Count > SelectedRowIndexes[0])
                 {
                     grdChild_GridData_ItemTemplate item = gridData[SelectedRowIndexes[0]] as grdChild_GridData_ItemTemplate;
                     if (item != null)

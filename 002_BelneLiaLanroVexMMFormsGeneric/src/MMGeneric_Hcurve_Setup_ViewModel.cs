@@ -514,7 +514,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// One row per child of the list node. Each child's id, not its position, becomes the yy
         /// index used by the row template. Editing is gated by the node that _123CCLS names.
         /// </summary>
-        public static readonly CxvPropertyDeclaration grdList_GridData_Property = CxvPropertyDeclaration.Register("grdList_GridData", typeof(MMGeneric_Hcurve_Setup_ViewModel),new CxvVectorProperty{ ItemType=typeof(MMGeneric_Hcurve_Setup_ViewModel.grdList_GridData_ItemTemplate) , IndexBasis=new CxvChildCountIndexBasis{DataPath = "@main.Input.@_123List.@id", Name = "yy", UseChildId=true } ,IsEnabledCondition = new CxvLogicalTest{ DataPath = "@main.CC_Nodes.@_123CCLS.@id" }} as CxvPropertyBase);
+        public static readonly CxvPropertyDeclaration grdList_GridData_Property = CxvPropertyDeclaration.Register("grdList_GridData", typeof(MMGeneric_Hcurve_Setup_ViewModel),new CxvVectorProperty{ ItemType=typeof(MMGeneric_Hcurve_Setup_ViewModel.grdList_GridData_ItemTemplate) , IndexBasis=new CxvChildCountIndexBasis{DataPath = "@main.Input.@_123List.@id", Name = "yy", UseChildId=true } ,IsEnabledCondition = new CxvLogicalTest{ DataPath = "@main.CC Nodes.@_123CCLS.@id" }} as CxvPropertyBase);
         public object _StageNum
         {
             get

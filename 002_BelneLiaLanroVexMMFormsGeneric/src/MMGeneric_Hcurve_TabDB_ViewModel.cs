@@ -130,12 +130,12 @@ namespace BelneLia.LanroVex.MMForms.Generic
 				}
 			});
 			ogrTableWidth_MultiMap_Property = CxvPropertyDeclaration.Register("ogrTableWidth_MultiMap", typeof(MMGeneric_Hcurve_TabDB_ViewModel), tableWidthMap);
-			// The heading is exposed as text and displayed in lower case.
+			// The heading is exposed as text and displayed in mixed case.
 			lbtuHeading_var1_Property = CxvPropertyDeclaration.Register("lbtuHeading_var1", typeof(MMGeneric_Hcurve_TabDB_ViewModel), new CxvVariableProperty
 			{
 				ExposeAs = CxvVariableTypeCode.String,
 				DataPath = "@main.Input.@_123HEADING.@id",
-				DisplayedCase = CxsDisplayedCase.Lower
+				DisplayedCase = CxsDisplayedCase.Mixed
 			});
 		}
 	}

@@ -240,11 +240,10 @@ namespace BelneLia.LanroVex.MMForms.Generic
 			string parentId = ExpandDataPath("@main");
 			if (parentId.Contains("Blocks"))
 			{
-				// Trims the path so it starts at "Blocks", dropping everything before that
-				// segment. Substring uses the index found in the unmodified string, but it is
-				// applied after "Data." is removed, so when "Data." occurs before "Blocks" the cut
-				// lands five characters past the start of "Blocks".
-				parentId = parentId.Replace("Data.", "").Substring(parentId.IndexOf("Blocks"));
+				// Trims the path so it starts at "Blocks", dropping every "Data." segment and
+				// everything before "Blocks".
+				parentId = parentId.Replace("Data.", "");
+				parentId = parentId.Substring(parentId.IndexOf("Blocks"));
 			}
 			else
 			{

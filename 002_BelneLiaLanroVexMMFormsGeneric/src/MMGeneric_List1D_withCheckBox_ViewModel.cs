@@ -497,7 +497,8 @@ namespace BelneLia.LanroVex.MMForms.Generic
             {
                 // Keeps the path from "Blocks" onward and drops every "Data." segment, so the
                 // browser path starts at the block rather than at the model root.
-                currentPath = currentPath.Replace("Data.", "").Substring(currentPath.IndexOf("Blocks"));
+                currentPath = currentPath.Replace("Data.", "");
+                currentPath = currentPath.Substring(currentPath.IndexOf("Blocks"));
             }
             else
             {

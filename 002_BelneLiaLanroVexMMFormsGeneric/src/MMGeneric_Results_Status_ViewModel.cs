@@ -59,7 +59,7 @@ namespace BelneLia.LanroVex.MMForms.Generic {
                     new CxvMultiMapOption() { Display = "Property calculations were completed with errors", DisplayResourceKey = "MMGeneric_Results_Status_Properties_Option_1_Display", Value = "var_Properties_option_1",
                         Values = { new CxvMultiMapValue() { Variable = "var_Properties_display", Value = 1 }, },
                     },
-                    new CxvMultiMapOption() { Display = "Property calculations were completed with warnings", DisplayResourceKey = "MMGeneric_Results_Status_Properties_Option_2_Display", Value = "var_Properties_option_1",
+                    new CxvMultiMapOption() { Display = "Property calculations were completed with warnings", DisplayResourceKey = "MMGeneric_Results_Status_Properties_Option_2_Display", Value = "var_Properties_option_2",
                         Values = { new CxvMultiMapValue() { Variable = "var_Properties_display", Value = 2 }, },
                     },
                 }

@@ -92,8 +92,7 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 		{
 			if (this._cmdAdd_Command == null)
 			{
-				// Add has no CanExecute binding here; cmdAddCanExecute is registered separately.
-				this._cmdAdd_Command = new CxvDelegateCommand<Object>(this.cmdAdd_CommandExecute);
+				this._cmdAdd_Command = new CxvDelegateCommand<Object>(this.cmdAdd_CommandExecute,this,cmdAddCanExecuteProperty.Name+".Value");
 			}
 			return this._cmdAdd_Command;
 		}
@@ -465,7 +464,7 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 			new CxvLogicalProperty
 			{
 			PropertyPath="AllSelectedRecordsCount",
-			Operator = CxvLogicalOperator.NotEqualTo,
+			Operator = CxvLogicalOperator.EqualTo,
 			Value = 1
 			});
 
