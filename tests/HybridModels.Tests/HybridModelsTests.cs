@@ -415,7 +415,7 @@ namespace HybridModels.Tests
             var row = rows[1];
             CxvMultiMapPropertyData types = (CxvMultiMapPropertyData)row.cboVarTypevw_MultiMap;
             Assert.Equal(18, types.Options.Count);
-            ((CxvParameterPropertyData)row.optCategory_var1).Value = ObjType.otBlock;
+            ((CxvParameterPropertyData)row.optCategory_var1).Value = (int)ObjType.otBlock;
             types = (CxvMultiMapPropertyData)row.cboVarTypevw_MultiMap;
             Assert.Equal(new[] { "Block-Var" }, types.Options.Select(o => o.Display));
             Assert.Equal(18, ((CxvMultiMapPropertyData)rows[0].cboVarTypevw_MultiMap).Options.Count);
@@ -437,7 +437,7 @@ namespace HybridModels.Tests
             Create("Input.IN_MODELVAR.T");
             MMSensor_Input_ViewModel vm = Page(new MMSensor_Input_ViewModel());
             var row = Rows<MMSensor_Input_ViewModel.gridVariables_GridData_ItemTemplate>(vm.gridVariables_GridData).Single();
-            ((CxvParameterPropertyData)row.optCategory_var1).Value = category;
+            ((CxvParameterPropertyData)row.optCategory_var1).Value = (int)category;
             CxvMultiMapPropertyData types = (CxvMultiMapPropertyData)row.cboVarTypevw_MultiMap;
             Assert.Equal(count, types.Options.Count);
             Assert.Equal(shown, types.Options[0].Display);

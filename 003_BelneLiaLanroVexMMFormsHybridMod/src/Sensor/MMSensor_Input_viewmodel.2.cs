@@ -41,8 +41,9 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 				});
 
 			/// <summary>
-			/// The category the option group chose (ALL, BLOCK, STREAM, MODUT stand for otAll,
-			/// otBlock, otStream, otUtility). It is kept on the row only; nothing is stored for it.
+			/// The category the option group chose: its buttons ALL, BLOCK, STREAM, MODUT set it to
+			/// otAll, otBlock, otStream, otUtility as numbers. It is kept on the row only; nothing
+			/// is stored for it.
 			/// </summary>
 			public static readonly CxvPropertyDeclaration optCategory_var1_Property = CxvPropertyDeclaration.Register("optCategory_var1", typeof(gridVariables_GridData_ItemTemplate),
 				new CxvParameterProperty
@@ -113,7 +114,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 					// that has chosen no category.
 					if (category != ObjType.otAll)
 					{
-						choice.Conditions.Add(new CxvLogicalTest { Parameter = "optCategory", Value = category });
+						choice.Conditions.Add(new CxvLogicalTest { Parameter = "optCategory", Value = (int)category });
 					}
 					typeSelector.Choices.Add(choice);
 				}

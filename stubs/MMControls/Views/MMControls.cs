@@ -139,7 +139,8 @@ namespace BelneLia.LanroVex.MMControls
     }
 
     /// <summary>
-    /// A group of MMOptionButtons over a multimap: button n stands for option n.
+    /// A group of MMOptionButtons over a multimap, where button n stands for option n, or over a
+    /// parameter, which button n sets to n.
     /// </summary>
     public class MMOptionGroup : AesControlBase
     {
@@ -147,6 +148,11 @@ namespace BelneLia.LanroVex.MMControls
         {
             CxvMultiMapPropertyData data = DataContext as CxvMultiMapPropertyData;
             int index = Buttons().ToList().IndexOf(button);
+            CxvParameterPropertyData parameter = DataContext as CxvParameterPropertyData;
+            if (parameter != null && index >= 0)
+            {
+                parameter.Value = index;
+            }
             if (data != null && index >= 0 && index < data.Options.Count)
             {
                 data.Value = data.Options[index].Value;

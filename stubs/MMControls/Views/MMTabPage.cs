@@ -216,7 +216,9 @@ namespace BelneLia.LanroVex.MMControls
             string member = DataSuffixes.Select(s => name + s).FirstOrDefault(m => Has(viewModel, m));
             if (member != null)
             {
-                control.SetBinding(FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
+                // A label whose member is text shows it.
+                bool text = control is Label && viewModel.GetType().GetProperty(member).PropertyType == typeof(string);
+                control.SetBinding(text ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
             }
         }
 
@@ -225,6 +227,18 @@ namespace BelneLia.LanroVex.MMControls
             if (grid.Items.Count == 0)
             {
                 grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(member) { Source = viewModel });
+            }
+            else
+            {
+                // A grid that holds its own row layout shows its first row: the layout's named
+                // controls join that row's view model.
+                IList rows = viewModel.ResolveViewPropertyPath(member) as IList;
+                FrameworkElement layout = grid.Items[0] as FrameworkElement;
+                if (rows != null && rows.Count > 0 && layout != null)
+                {
+                    layout.DataContext = rows[0];
+                    Join(layout, (MMViewModel)rows[0]);
+                }
             }
             grid.SelectionChanged += (sender, e) =>
             {
