@@ -306,6 +306,11 @@ namespace BelneLia.LanroVex.MMControls
         internal void DoPaste(string parentPath)
         {
             Record("DoPaste", parentPath);
+            Paste(parentPath);
+        }
+
+        private void Paste(string parentPath)
+        {
             CxsNode[] copies = ClipboardWrapper.GetData("LanroVex Selection") as CxsNode[];
             CxsNode parent = _data.Find(parentPath);
             if (copies == null || parent == null)
@@ -343,21 +348,7 @@ namespace BelneLia.LanroVex.MMControls
         internal void PasteTPSARSections(string parentPath)
         {
             Record("PasteTPSARSections", parentPath);
-            CxsNode[] copies = ClipboardWrapper.GetData("LanroVex Selection") as CxsNode[];
-            CxsNode parent = _data.Find(parentPath);
-            if (copies == null || parent == null)
-            {
-                return;
-            }
-            foreach (CxsNode copy in copies)
-            {
-                string id = copy.Id;
-                for (int n = 1; parent.Child(id) != null; n++)
-                {
-                    id = copy.Id + "-" + n;
-                }
-                _data.Paste(parent, copy, id);
-            }
+            Paste(parentPath);
         }
 
         private List<CxsNode> Copies(string parentPath, IEnumerable<string> ids)
