@@ -190,7 +190,12 @@ namespace BelneLia.LanroVex.MMControls
 
         private static bool Has(MMViewModel viewModel, string propertyName)
         {
-            return viewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Any(p => p.Name == propertyName);
+            return Property(viewModel, propertyName) != null;
+        }
+
+        private static PropertyInfo Property(MMViewModel viewModel, string propertyName)
+        {
+            return viewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == propertyName);
         }
 
         private static void JoinControl(FrameworkElement control, MMViewModel viewModel)
@@ -217,7 +222,7 @@ namespace BelneLia.LanroVex.MMControls
             if (member != null)
             {
                 // A label whose member is text shows it.
-                bool text = control is Label && viewModel.GetType().GetProperty(member).PropertyType == typeof(string);
+                bool text = control is Label && Property(viewModel, member).PropertyType == typeof(string);
                 control.SetBinding(text ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
             }
         }
