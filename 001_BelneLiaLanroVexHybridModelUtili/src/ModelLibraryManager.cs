@@ -2211,7 +2211,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             else{
                  pathWithFileName = pathToLibrary;
             }
-            pathWithFileName=Path.Combine(pathWithFileName, modelName +".athm");
+            pathWithFileName=Path.Combine(pathWithFileName ?? Path.DirectorySeparatorChar.ToString(), modelName +".athm");
             fileDateTime = File.GetLastWriteTime(pathWithFileName);
             return fileDateTime.ToString();
         }

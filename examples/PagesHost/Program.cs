@@ -102,7 +102,10 @@ namespace PagesHost
             Application application = new Application();
             Window window = new Window { Title = title, Width = 900, Height = 600 };
             shell.ActiveWindow = window;
-            window.Content = Activator.CreateInstance(pageType);
+            //As in the forms host, the page is a tab item's content; pages read the tab's header.
+            MMTabStrip tabs = new MMTabStrip();
+            tabs.Items.Add(new MMTabItem { Header = title, Content = Activator.CreateInstance(pageType) });
+            window.Content = tabs;
             return application.Run(window);
         }
     }

@@ -12,7 +12,8 @@ namespace Infragistics.Windows
     public static class Utilities
     {
         /// <summary>
-        /// Walks up from the element's parent and returns the first ancestor of the type (or, with
+        /// Walks up from the element's parent (the logical one, so a tab item's page reaches its tab
+        /// item; else the visual one) and returns the first ancestor of the type (or, with
         /// allowSubclasses, of a type derived from it); null when there is none.
         /// </summary>
         public static DependencyObject GetAncestorFromType(DependencyObject descendant, Type type, bool allowSubclasses)
@@ -65,10 +66,10 @@ namespace Infragistics.Windows
 
         private static DependencyObject GetParent(DependencyObject element)
         {
-            DependencyObject parent = (element is Visual) ? VisualTreeHelper.GetParent(element) : null;
-            if (parent == null)
+            DependencyObject parent = LogicalTreeHelper.GetParent(element);
+            if (parent == null && element is Visual)
             {
-                parent = LogicalTreeHelper.GetParent(element);
+                parent = VisualTreeHelper.GetParent(element);
             }
             return parent;
         }

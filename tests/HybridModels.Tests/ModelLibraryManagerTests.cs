@@ -265,6 +265,9 @@ equation Purity = -0.004*T + 1.1
             File.SetLastWriteTime(Path.Combine(m_lib, "Mixer.athm"), written);
             Assert.Equal(written.ToString(), m_manager.GetModelFileDateTime("Mixer", m_lib));
             Assert.Equal(written.ToString(), m_manager.GetModelFileDateTime("Mixer", ""));
+            //no library at all: the "no file" date
+            m_manager.designPath = null;
+            Assert.Equal(DateTime.FromFileTime(0).ToString(), m_manager.GetModelFileDateTime("Mixer", null));
         }
 
         [Fact]
