@@ -117,7 +117,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                 appmdlobjdata = blockpath.Substring(0, startidx + 6);
             }
 
-            string blockname = CxsConverter.ValueToString(modeldata.ExpandDataPathAndGet(blockpath, @"value"));
+            string blockname = CxsConverter.ValueToString(modeldata.ExpandDataPathAndGet(blockpath, @"value")) ?? string.Empty;
 
             List<DataRow> rows = new List<DataRow>();
 

@@ -292,6 +292,23 @@ namespace HybridModels.Tests
             Assert.Equal(new[] { 7200.0, 3600.0, 14400.0 }, new[] { row.txtOutVar_Modify, row.txtOutLowVal_Modify, row.txtOutUpVal_Modify }.Select(d => Math.Round((double)Value(d), 6)));
         }
 
+        //A run that stores its value in a new unit: the row shows, and converts from, that unit
+        [Fact]
+        public void EquipmentResultsSummary_NewStoredUnitClearsTheChoice()
+        {
+            OutputSummaryTree();
+            MMEquipment_Results_Summary_ViewModel vm = Page(new MMEquipment_Results_Summary_ViewModel());
+            var row = Rows<MMEquipment_Results_Summary_ViewModel.grdVariables_GridData_ItemTemplate>(vm.grdVariables_GridData)[0];
+            row.SelectedUnit = "kg/s";
+
+            Set("Output.VARUOM.F", "kg/h");
+            Set("Output.VALUE.F", 3600.0);
+            m_host.UpdateData(vm);
+            Assert.Equal("kg/h", row.SelectedUnit);
+            row.SelectedUnit = "kg/s";
+            Assert.Equal(1.0, Math.Round((double)Value(row.txtOutVar_Modify), 6));
+        }
+
         //A type not in OUTUROW.#0's list is physical type 0: shown as stored; a missing value is empty
         [Fact]
         public void EquipmentResultsSummary_UnknownTypeIsNotConvertedAndMissingValueIsEmpty()

@@ -251,6 +251,20 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
         }
       }
 
+      /// <summary>
+      /// A new stored unit clears the selection, so the next read of SelectedUnit sets it and the
+      /// default unit again.
+      /// </summary>
+      protected override void OnSubPropertyDataChanged(CxvPropertyDeclaration pd, string subPropertyName)
+      {
+        if (subPropertyName == "Value" && pd.Name == "txtOutUom_var1")
+        {
+          _selectedUnit = null;
+          OnPropertyChanged("SelectedUnit");
+        }
+        base.OnSubPropertyDataChanged(pd, subPropertyName);
+      }
+
       ObservableCollection<string> _unitOptions = new ObservableCollection<string>();
       public ObservableCollection<string> UnitOptions
       {
