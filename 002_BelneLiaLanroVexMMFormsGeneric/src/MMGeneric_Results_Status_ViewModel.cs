@@ -123,7 +123,12 @@ namespace BelneLia.LanroVex.MMForms.Generic {
             // This repeats the smain choice made at first load so the messages follow the current
             // path after a display update.
             if (string.IsNullOrEmpty(CxsConverter.ValueToString(this.ResolveParameter("extra_message_path")))) {
-                this.ResolveUpdateParameter("smain", this.ResolveParameter("main"));
+                if (CxsConverter.ValueToString(this.ResolveParameter("main")) == "Top.appModelV8.Results Summary") {
+                    this.ResolveUpdateParameter("smain", this.ExpandDataPath("@main.Run-Status"));
+                }
+                else {
+                    this.ResolveUpdateParameter("smain", this.ResolveParameter("main"));
+                }
             }
             else {
                 this.ResolveUpdateParameter("smain", this.ExpandDataPath("@main.@extra_message_path"));

@@ -403,8 +403,8 @@ namespace HybridModels.Tests
             Assert.Equal(new object[] { true, false }, Read(page, "description_var." + state, "comments_var." + state));
         }
 
-        //A new units set refreshes the options, the value and the prompt; choosing the set shown
-        //again changes nothing
+        //A new units set refreshes the options, the value and the prompt once, however often the
+        //options were read; choosing the set shown again changes nothing
         [Theory]
         [InlineData(typeof(MMGeneric_Input_Info_WithUnits_ViewModel))]
         [InlineData(typeof(MMGeneric_Input_Info_WithDimUnits_ViewModel))]
@@ -415,6 +415,7 @@ namespace HybridModels.Tests
             List<string> changed = new List<string>();
             ((INotifyPropertyChanged)page).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
+            V(page, "UnitsOptions");
             Assert.Equal(3, ((string[])V(page, "UnitsOptions")).Length);
             m_host.Data.Create("Top.appModelV8.Setup.Units-Sets.MKS");
             Assert.Equal(new[] { "UnitsOptions", "UnitsValue", "SelectedUnitsSetPrompt" }, changed);

@@ -107,6 +107,10 @@ namespace HybridModels.Tests
             Assert.Equal("var_Convergence_option_2", ((CxvMultiMapPropertyData)vm.var_Convergence).Value);
             Assert.Equal("var_Properties_option_2", ((CxvMultiMapPropertyData)vm.var_Properties).Value);
             Assert.Equal("run messages", ((CxvDescriptionPropertyData)vm.var_Message).Value);
+            //Brought into view, its tab item hands an empty path: the summary keeps Run-Status
+            vm.ResolveUpdateParameter("extra_message_path", "");
+            m_host.Container.Resolve<IEventAggregator>().GetEvent<UpdateDisplayEvent>().Publish(new UpdateDisplayEventArgs());
+            Assert.Equal("run messages", ((CxvDescriptionPropertyData)vm.var_Message).Value);
             //The tab hands its messages path to the view model; the next display update follows it
             vm.ResolveUpdateParameter("extra_message_path", "Other");
             m_host.Container.Resolve<IEventAggregator>().GetEvent<UpdateDisplayEvent>().Publish(new UpdateDisplayEventArgs());

@@ -42,6 +42,7 @@ namespace BelneLia.BravilioCxs.CxsViewModel
         public void Clear()
         {
             _items.Clear();
+            PropertyDependencyChanged = null;
             if (_tree != null)
             {
                 _tree.DataChanged -= OnDataChanged;
