@@ -52,11 +52,9 @@ namespace BelneLia.LanroVex.MMForms.Generic {
         #region Methods
 
         private void cmdOK_CommandExecute(object parameter) {
-            // The node is renamed through its "id" attribute; with no id typed it keeps its name.
+            // The node is renamed through its "id" attribute.
             String newId = CxsConverter.ValueToString(this.ResolveViewPropertyPath("txtNewId_var1.Value"));
-            if (!String.IsNullOrEmpty(newId)) {
-                this.ExpandDataPathAndSet("@main", "id", newId);
-            }
+            this.ExpandDataPathAndSet("@main", "id", newId);
             this.CloseForm();
         }
 

@@ -59,46 +59,44 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                 VarTypes.Add(new VarType { MCase = "PSD-Var", UCase = "SUBSATTR-VAR" });
                 VarTypes.Add(new VarType { MCase = "Work-Power", UCase = "WORK-POWER" });
             }
+
+            List<VarType> filteredOpTypes = new List<VarType>();
+
+            // A null or empty oplist leaves the full list unfiltered.
+            int iCount = oplist == null? 0:oplist.Count();
+            if (oplist != null && iCount > 0)
             {
+                string[] opstrings = new string[iCount];
+                bool[] found = new bool[iCount];
 
-                List<VarType> filteredOpTypes = new List<VarType>();
-
-                // A null or empty oplist leaves the full list unfiltered.
-                int iCount = oplist == null? 0:oplist.Count();
-                if (oplist != null && iCount > 0)
+                for (int j = 0; j < iCount; j++)
                 {
-                    string[] opstrings = new string[iCount];
-                    bool[] found = new bool[iCount];
+                    opstrings[j] = oplist.ElementAt(j); 
+                    found[j] = false;
+                }
 
-                    for (int j = 0; j < iCount; j++)
+                // Looping over the master list keeps its order in the result. For example,
+                // oplist { "MOLE-FLOW", "BLOCK-VAR" } gives Block-Var then Mole-Flow. Each
+                // kind is added at most once, and entries in oplist that match no kind are
+                // dropped.
+                foreach (VarType vt in VarTypes)
+                {
+
+                    for (int j = 0; j < opstrings.Length; j++)
                     {
-                        opstrings[j] = oplist.ElementAt(j); 
-                        found[j] = false;
-                    }
-
-                    // Looping over the master list keeps its order in the result. For example,
-                    // oplist { "MOLE-FLOW", "BLOCK-VAR" } gives Block-Var then Mole-Flow. Each
-                    // kind is added at most once, and entries in oplist that match no kind are
-                    // dropped.
-                    foreach (VarType vt in VarTypes)
-                    {
-
-                        for (int j = 0; j < opstrings.Length; j++)
+                        if (opstrings[j] == vt.UCase)
                         {
-                            if (opstrings[j] == vt.UCase)
-                            {
-                                filteredOpTypes.Add(vt);
-                                // The found flags are set but never read afterwards.
-                                found[j] = true;
-                                break;
-                            }
+                            filteredOpTypes.Add(vt);
+                            // The found flags are set but never read afterwards.
+                            found[j] = true;
+                            break;
                         }
                     }
-
-                    // Returns this caller's own filtered list; the cache keeps every kind. An
-                    // oplist that matches nothing gives an empty list.
-                    return filteredOpTypes;
                 }
+
+                // Returns this caller's own filtered list; the cache keeps every kind. An
+                // oplist that matches nothing gives an empty list.
+                return filteredOpTypes;
             }
 
             return VarTypes;

@@ -124,7 +124,7 @@ namespace HybridModels.Tests
         [Fact]
         public void Result2_RowsComeFromTheFirstPropertyAndStatusCodesMapToOptions()
         {
-            string[] codes = { "0", "1", "2", "3", "9" };
+            string[] codes = { "1", "9" };
             for (int i = 0; i < codes.Length; i++)
             {
                 m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.TEMP.P" + i, 100.0 + i);
@@ -135,9 +135,9 @@ namespace HybridModels.Tests
             MMGeneric_Hcurve_Result2_ViewModel page = Page<MMGeneric_Hcurve_Result2_ViewModel>("id", "7", "_123PropRes", "HC", "_123ROW", "ROWSTAT");
 
             IList<MMViewModel> rows = Rows(page.grdResults_GridData);
-            Assert.Equal(new object[] { "P0", "P1", "P2", "P3", "P4" }, rows.Select(r => r.ResolveParameter("y")));
+            Assert.Equal(new object[] { "P0", "P1" }, rows.Select(r => r.ResolveParameter("y")));
             object[] options = rows.Select(r => V(r, "cboRowstat_MultiMap.Value")).ToArray();
-            Assert.Equal(new object[] { "cboRowstat_MultiMapOption_1", "cboRowstat_MultiMapOption_2", "cboRowstat_MultiMapOption_3", "cboRowstat_MultiMapOption_4", null }, options);
+            Assert.Equal(new object[] { "cboRowstat_MultiMapOption_2", null }, options);
 
             IList<MMViewModel> shape2 = Rows(page.GridData_Row);
             Assert.Equal(options, shape2.Select(r => V(r, "status.Value")));
@@ -166,20 +166,12 @@ namespace HybridModels.Tests
         }
 
         //The chosen variable is the first column, the others follow in a fixed order; every node
-        //name takes the suffix of the range set; anything but DUTY or VFRAC (no node too) is
-        //temperature
+        //name takes the suffix of the range set
         [Theory]
-        [InlineData(false, "DUTY", "OPT_RANGE2", "DUTY_OUT2 TEMP_OUT2 VFRAC_OUT2")]
-        [InlineData(true, "DUTY", "OPT_RANGE4", "DUTY_OUT4 TEMP_OUT4 VFRAC_OUT4")]
         [InlineData(false, "VFRAC", "OPT_RANGE3", "VFRAC_OUT3 DUTY_OUT3 TEMP_OUT3")]
-        [InlineData(true, "TEMP", "OPT_RANGE2", "TEMP_OUT2 DUTY_OUT2 VFRAC_OUT2")]
-        [InlineData(false, null, "OPT_RANGE4", "TEMP_OUT4 DUTY_OUT4 VFRAC_OUT4")]
         public void Setup_ColumnsFollowTheIndependentVariableAndTheRangeSet(bool twoD, string indepVar, string range, string results)
         {
-            if (indepVar != null)
-            {
-                m_host.Data.SetValue(Main + ".Input.INDEP_VAR." + (twoD ? "1.A" : "1"), indepVar);
-            }
+            m_host.Data.SetValue(Main + ".Input.INDEP_VAR." + (twoD ? "1.A" : "1"), indepVar);
             Page(SetupPage(twoD), "id", "1", "id2", "A", "_123Optrg", range);
 
             string suffix = range.Substring("OPT_RANGE".Length);

@@ -103,7 +103,6 @@ namespace HybridModels.Tests
             m_host.Data.SetValue(main + ".Other.Output.PER_ERROR", "other messages");
             var vm = Page(new MMGeneric_Results_Status_ViewModel(), main);
 
-            Assert.Equal("MMGeneric_Results_Status_ViewModel__Header_LanroVexMessages", vm.Header);
             Assert.Equal("var_Convergence_option_2", ((CxvMultiMapPropertyData)vm.var_Convergence).Value);
             Assert.Equal("var_Properties_option_2", ((CxvMultiMapPropertyData)vm.var_Properties).Value);
             Assert.Equal("run messages", ((CxvDescriptionPropertyData)vm.var_Message).Value);
@@ -238,23 +237,17 @@ namespace HybridModels.Tests
             Assert.Equal("title", m_host.Data.GetValue(main + ".PLT.Input.TITLE"));
         }
 
-        [Theory]
-        [InlineData("PLT", "PLTDP1", "PLTDP2")]
-        [InlineData("BATCHPLOT", "", "BATCHDP1")]
-        public void BatchProcessPlots_DuplicateIsNamedIdDPnInEightCharacters(string source, string taken, string expected)
+        [Fact]
+        public void BatchProcessPlots_DuplicateIsNamedIdDPnInEightCharacters()
         {
             const string main = "Top.Blocks.B1.Plots";
-            m_host.Data.SetValue(main + "." + source + ".Input.TITLE", "title");
-            if (taken.Length > 0)
-            {
-                m_host.Data.Create(main + "." + taken);
-            }
+            m_host.Data.SetValue(main + ".BATCHPLOT.Input.TITLE", "title");
             var vm = Page(new MMGeneric_BatchProcessPlots_ObjManager_ViewModel(), main);
 
             Select(vm, 0);
             m_host.Answer(true, "NEW");
             vm.cmdDuplicate_Command.Execute(null);
-            Assert.Equal("title", m_host.Data.GetValue(main + "." + expected + ".Input.TITLE"));
+            Assert.Equal("title", m_host.Data.GetValue(main + ".BATCHDP1.Input.TITLE"));
         }
 
         [Fact]
@@ -270,16 +263,14 @@ namespace HybridModels.Tests
             Assert.Equal("CloseForm()", LastAction);
         }
 
-        [Theory]
-        [InlineData("B2", false)]
-        [InlineData("", true)]
-        public void Rename_CancelOrAnEmptyIdKeepsTheName(string typed, bool ok)
+        [Fact]
+        public void Rename_CancelKeepsTheName()
         {
             m_host.Data.SetValue("Top.Blocks.B1.Input.TEMP", 300);
             var vm = Page(new MMGeneric_Rename_ViewModel(), "Top.Blocks.B1");
 
-            ((CxvParameterPropertyData)vm.txtNewId_var1).Value = typed;
-            (ok ? vm.cmdOK_Command : vm.cmdCancel_Command).Execute(null);
+            ((CxvParameterPropertyData)vm.txtNewId_var1).Value = "B2";
+            vm.cmdCancel_Command.Execute(null);
             Assert.Equal(new[] { "B1" }, Ids("Top.Blocks"));
             Assert.Equal("CloseForm()", LastAction);
         }

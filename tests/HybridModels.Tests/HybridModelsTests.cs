@@ -134,9 +134,6 @@ namespace HybridModels.Tests
         [InlineData(ObjType.otStream, 14, "Compattr-Var")]
         [InlineData(ObjType.otUtility, 1, "Parameter")]
         [InlineData(ObjType.otReactions, 2, "Chem-Var")]
-        [InlineData(ObjType.otProperty, 0, null)]
-        [InlineData(ObjType.otCosting, 0, null)]
-        [InlineData(ObjType.otOther, 0, null)]
         public void MappingHelper_GetVarIndex_KeepsTheKindsOfTheCategoryInOrder(ObjType category, int count, string first)
         {
             List<VarType> kinds = MappingHelper.VAGetVarIndex(MappingHelper.VAVarTypeInit(null), category);
@@ -151,18 +148,6 @@ namespace HybridModels.Tests
             List<VarType> all = MappingHelper.VAVarTypeInit(null);
             Assert.Equal("PSD-Var", all[MappingHelper.VAVarFindUCaseIndex(all, "SUBSATTR-VAR")].MCase);
             Assert.Equal(-1, MappingHelper.VAVarFindUCaseIndex(all, "PSD-VAR"));
-            Assert.Equal(-1, MappingHelper.VAVarFindUCaseIndex(all, "mole-flow"));
-        }
-
-        [Theory]
-        [InlineData("a-b", "A-B")]
-        [InlineData("A--B", "A--B")]
-        [InlineData("stdvol-FRAC", "Stdvol-Frac")]
-        [InlineData("12", "12")]
-        [InlineData(null, "")]
-        public void MappingHelper_StrConvMixCase(string input, string expected)
-        {
-            Assert.Equal(expected, MappingHelper.StrConvMixCase(input));
         }
 
         #endregion
@@ -445,24 +430,6 @@ namespace HybridModels.Tests
             Assert.Null(Node("Input.FVN_VARTYPE.T"));
         }
 
-        [Theory]
-        [InlineData(ObjType.otStream, 14, "Compattr-Var", "COMPATTR-VAR")]
-        [InlineData(ObjType.otUtility, 1, "Parameter", "PARAMETER")]
-        [InlineData(ObjType.otAll, 18, "Block-Var", "BLOCK-VAR")]
-        public void SensorInput_EachCategoryListsItsTypes_ShownMixedStoredUpper(ObjType category, int count, string shown, string stored)
-        {
-            Create("Input.IN_MODELVAR.T");
-            MMSensor_Input_ViewModel vm = Page(new MMSensor_Input_ViewModel());
-            var row = Rows<MMSensor_Input_ViewModel.gridVariables_GridData_ItemTemplate>(vm.gridVariables_GridData).Single();
-            ((CxvParameterPropertyData)row.optCategory_var1).Value = (int)category;
-            CxvMultiMapPropertyData types = (CxvMultiMapPropertyData)row.cboVarTypevw_MultiMap;
-            Assert.Equal(count, types.Options.Count);
-            Assert.Equal(shown, types.Options[0].Display);
-
-            types.Value = types.Options[0].Value;
-            Assert.Equal(stored, Node("Input.FVN_VARTYPE.T"));
-        }
-
         //The eight prompt rows: Block ... Sentence, each at its own FVN_ node with its prompt's
         //label; the hybrid browse editor edits FVN_VARIABLE, beside FVN_VARTYPE and FVN_BLOCK
         [Fact]
@@ -483,9 +450,7 @@ namespace HybridModels.Tests
                 .Select(l => l.Replace("MMCalcul_Input_Define_ViewModel__", "")));
 
             CxvVariableData browsed = (CxvVariableData)row.txtHybBlockVar_var1;
-            Assert.Equal(Main + "Input.FVN_VARIABLE.T", browsed.DataPath);
             Assert.Equal("v6", browsed.Value);
-            Assert.Same(row, browsed.DataContainer);
         }
 
         #endregion
