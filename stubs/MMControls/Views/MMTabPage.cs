@@ -145,7 +145,8 @@ namespace BelneLia.LanroVex.MMControls
     /// cmdX_Command; a grid X shows X_GridData, writes SelectedRowIndexes and
     /// AllSelectedRecordsCount, and runs grid_RowDoubleClickCommand (or RowDoubleClick_Command) on
     /// a double click; any other control X (not already given a DataContext) shows the first of
-    /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify.
+    /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify. A control (a grid: its
+    /// rows) follows the IsVisible and IsEnabled of the data it shows, where the data has them.
     /// </summary>
     internal static class MMViewJoiner
     {
@@ -181,6 +182,10 @@ namespace BelneLia.LanroVex.MMControls
                 {
                     JoinControl(control, viewModel);
                 }
+                if (control != null && HasOwnData(control))
+                {
+                    Follow(control, control.DataContext, null, null);
+                }
                 if (child is DependencyObject)
                 {
                     Join((DependencyObject)child, viewModel);
@@ -213,8 +218,7 @@ namespace BelneLia.LanroVex.MMControls
                 JoinGrid(grid, viewModel, name + "_GridData");
                 return;
             }
-            if (control.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue
-                || BindingOperations.IsDataBound(control, FrameworkElement.DataContextProperty))
+            if (HasOwnData(control))
             {
                 return;
             }
@@ -224,11 +228,45 @@ namespace BelneLia.LanroVex.MMControls
                 // A label whose member is text shows it.
                 bool text = control is Label && Property(viewModel, member).PropertyType == typeof(string);
                 control.SetBinding(text ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
+                Follow(control, viewModel.ResolveViewPropertyPath(member), viewModel, member);
             }
+        }
+
+        /// <summary>
+        /// Whether the view gave the control a DataContext of its own.
+        /// </summary>
+        private static bool HasOwnData(FrameworkElement control)
+        {
+            return control.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue
+                || BindingOperations.IsDataBound(control, FrameworkElement.DataContextProperty);
+        }
+
+        /// <summary>
+        /// The control's Visibility and IsEnabled follow the data's IsVisible and IsEnabled, where
+        /// the data has them and the view set neither: read through the view model's member when
+        /// one is given (so they are read again when it tells the member changed), else through
+        /// the control's DataContext.
+        /// </summary>
+        private static void Follow(FrameworkElement control, object data, MMViewModel viewModel, string member)
+        {
+            Follow(control, UIElement.VisibilityProperty, data, "IsVisible", viewModel, member, new BooleanToVisibilityConverter());
+            Follow(control, UIElement.IsEnabledProperty, data, "IsEnabled", viewModel, member, null);
+        }
+
+        private static void Follow(FrameworkElement control, DependencyProperty target, object data, string name, MMViewModel viewModel, string member, IValueConverter converter)
+        {
+            if (data == null || data.GetType().GetProperty(name) == null || control.ReadLocalValue(target) != DependencyProperty.UnsetValue)
+            {
+                return;
+            }
+            Binding binding = member == null ? new Binding(name) : new Binding(member + "." + name) { Source = viewModel };
+            binding.Converter = converter;
+            control.SetBinding(target, binding);
         }
 
         private static void JoinGrid(MMScrollAreaBase grid, MMViewModel viewModel, string member)
         {
+            Follow(grid, viewModel.ResolveViewPropertyPath(member), viewModel, member);
             if (grid.Items.Count == 0)
             {
                 grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(member) { Source = viewModel });
