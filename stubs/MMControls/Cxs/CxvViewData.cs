@@ -161,6 +161,19 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
             get { return Variable == null ? null : Owner.ExpandDataPathAndGet(Variable.DataPath, "option_prompts") as IDictionary<string, string>; }
         }
 
+        /// <summary>
+        /// The node's choices, as the host stored them in "option_list", each shown as itself (what
+        /// a combo over the variable lists).
+        /// </summary>
+        public IList<CxvMultiMapOption> Options
+        {
+            get
+            {
+                string[] choices = Variable == null ? null : CxsConverter.ValueToStringArray(Owner.ExpandDataPathAndGet(Variable.DataPath, "option_list"));
+                return choices == null ? null : choices.Select(c => new CxvMultiMapOption { Display = c, Value = c }).ToList();
+            }
+        }
+
         public bool IsReadOnly
         {
             get { return _isReadOnly ?? (Variable != null && Variable.IsReadOnly); }

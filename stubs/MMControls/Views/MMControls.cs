@@ -121,7 +121,8 @@ namespace BelneLia.LanroVex.MMControls
     }
 
     /// <summary>
-    /// A combo over a multimap: its options, showing their Display, selecting by Value.
+    /// A combo over a multimap or a variable: its Options (a variable's are its node's choices),
+    /// showing their Display, selecting by Value.
     /// </summary>
     public class MMComboEdit : ComboBox
     {
