@@ -1,7 +1,9 @@
 // Stand-in for the simulator's forms framework controls (BelneLia.LanroVex.MMControls): the
 // controls the pages' XAML names. Each shows the "Value" of the data it is joined to (see
 // MMViewJoiner); only what the pages use.
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -239,11 +241,45 @@ namespace BelneLia.LanroVex.MMControls
     }
 
     /// <summary>
-    /// Base of the grids: rows are the items; a data retriever may make them read-only.
+    /// Base of the grids: rows are the items; a data retriever may make them read-only. Rows given
+    /// as a grid's data (a vector's row view models) get a column per member of the row view
+    /// model's own, each cell showing that data's Value, or the member itself when it is no data
+    /// object; a collection gets no column.
     /// </summary>
     public class MMScrollAreaBase : DataGrid
     {
         private ViewModelDataRetriever _dataRetriever;
+
+        public MMScrollAreaBase()
+        {
+            AutoGenerateColumns = false;
+        }
+
+        protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
+        {
+            base.OnItemsSourceChanged(oldValue, newValue);
+            CxvVectorPropertyData rows = newValue as CxvVectorPropertyData;
+            if (rows == null)
+            {
+                return;
+            }
+            Columns.Clear();
+            foreach (PropertyInfo member in rows.Vector.ItemType.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                // The declared data are typed object; a collection is no cell value.
+                bool data = member.PropertyType == typeof(object);
+                if (!data && member.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(member.PropertyType))
+                {
+                    continue;
+                }
+                Columns.Add(new DataGridTextColumn
+                {
+                    Header = member.Name,
+                    Binding = new Binding(data ? member.Name + ".Value" : member.Name),
+                    IsReadOnly = !data && !member.CanWrite
+                });
+            }
+        }
 
         public ViewModelDataRetriever DataRetriever
         {
