@@ -273,14 +273,26 @@ namespace BelneLia.LanroVex.MMControls
             }
             else
             {
-                // A grid that holds its own row layout shows its first row: the layout's named
-                // controls join that row's view model.
+                // A grid that holds its own row layout shows it for each row, in its one column:
+                // the layout for the first row and a copy for each further one (made before any
+                // joining); the named controls of each join that row's view model.
                 IList rows = viewModel.ResolveViewPropertyPath(member) as IList;
                 FrameworkElement layout = grid.Items[0] as FrameworkElement;
                 if (rows != null && rows.Count > 0 && layout != null)
                 {
-                    layout.DataContext = rows[0];
-                    Join(layout, (MMViewModel)rows[0]);
+                    for (int i = 1; i < rows.Count; i++)
+                    {
+                        grid.Items.Add(Copy(layout));
+                    }
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        FrameworkElement rowLayout = (FrameworkElement)grid.Items[i];
+                        rowLayout.DataContext = rows[i];
+                        Join(rowLayout, (MMViewModel)rows[i]);
+                    }
+                    FrameworkElementFactory cell = new FrameworkElementFactory(typeof(ContentPresenter));
+                    cell.SetBinding(ContentPresenter.ContentProperty, new Binding());
+                    grid.Columns.Add(new DataGridTemplateColumn { CellTemplate = new DataTemplate { VisualTree = cell } });
                 }
             }
             grid.SelectionChanged += (sender, e) =>
@@ -306,6 +318,34 @@ namespace BelneLia.LanroVex.MMControls
                     command.Execute(null);
                 }
             };
+        }
+
+        /// <summary>
+        /// A new copy of a layout the view made: each element created anew (so a stand-in control
+        /// sets itself up as it does in a view), given the values the view gave the original
+        /// (bindings left out) and copies of its content and children.
+        /// </summary>
+        private static DependencyObject Copy(DependencyObject original)
+        {
+            DependencyObject copy = (DependencyObject)Activator.CreateInstance(original.GetType());
+            LocalValueEnumerator values = original.GetLocalValueEnumerator();
+            while (values.MoveNext())
+            {
+                LocalValueEntry entry = values.Current;
+                if (!entry.Property.ReadOnly && !(entry.Value is Expression) && copy.ReadLocalValue(entry.Property) == DependencyProperty.UnsetValue)
+                {
+                    copy.SetValue(entry.Property, entry.Value is UIElement ? Copy((UIElement)entry.Value) : entry.Value);
+                }
+            }
+            Panel panel = original as Panel;
+            if (panel != null)
+            {
+                foreach (UIElement child in panel.Children)
+                {
+                    ((Panel)copy).Children.Add((UIElement)Copy(child));
+                }
+            }
+            return copy;
         }
 
         private static void SetProperty(object target, string name, object value)
