@@ -146,7 +146,8 @@ namespace BelneLia.LanroVex.MMControls
     /// AllSelectedRecordsCount, and runs grid_RowDoubleClickCommand (or RowDoubleClick_Command) on
     /// a double click; any other control X (not already given a DataContext) shows the first of
     /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify. A control (a grid: its
-    /// rows) follows the IsVisible and IsEnabled of the data it shows, where the data has them.
+    /// rows) follows the IsVisible and IsEnabled of the data it shows, where the data has them. A
+    /// grid writes the empty selection when it is joined.
     /// </summary>
     internal static class MMViewJoiner
     {
@@ -295,6 +296,9 @@ namespace BelneLia.LanroVex.MMControls
                     grid.Columns.Add(new DataGridTemplateColumn { CellTemplate = new DataTemplate { VisualTree = cell } });
                 }
             }
+            // Nothing is selected yet.
+            SetProperty(viewModel, "SelectedRowIndexes", new ObservableCollection<int>());
+            SetProperty(viewModel, "AllSelectedRecordsCount", 0);
             grid.SelectionChanged += (sender, e) =>
             {
                 IList rows = grid.ItemsSource as IList;
