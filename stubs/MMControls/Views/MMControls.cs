@@ -2,12 +2,14 @@
 // controls the pages' XAML names. Each shows the "Value" of the data it is joined to (see
 // MMViewJoiner); only what the pages use.
 using System.Collections;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.Infrastructure;
 using BelneLia.WpfControls.Engineering;
@@ -143,12 +145,66 @@ namespace BelneLia.LanroVex.MMControls
 
     /// <summary>
     /// A group of MMOptionButtons over a multimap, where button n stands for option n, or over a
-    /// parameter, which button n sets to n.
+    /// parameter, which button n sets to n. The button of the stored choice is checked, and the
+    /// others not, when the data is joined and whenever its Value changes.
     /// </summary>
     public class MMOptionGroup : AesControlBase
     {
+        private bool _showing;
+
+        public MMOptionGroup()
+        {
+            PropertyChangedEventHandler changed = (sender, e) =>
+            {
+                if (e.PropertyName == "Value")
+                {
+                    Show();
+                }
+            };
+            DataContextChanged += (sender, e) =>
+            {
+                if (e.OldValue is CxvPropertyData)
+                {
+                    ((CxvPropertyData)e.OldValue).PropertyChanged -= changed;
+                }
+                if (e.NewValue is CxvPropertyData)
+                {
+                    ((CxvPropertyData)e.NewValue).PropertyChanged += changed;
+                }
+                Show();
+            };
+        }
+
+        private void Show()
+        {
+            CxvMultiMapPropertyData data = DataContext as CxvMultiMapPropertyData;
+            CxvParameterPropertyData parameter = DataContext as CxvParameterPropertyData;
+            if (data == null && parameter == null)
+            {
+                return;
+            }
+            int index = data != null ? data.Options.IndexOf(data.SelectedOption) : CxsConverter.ValueToInt32(parameter.Value) ?? -1;
+            _showing = true;
+            try
+            {
+                System.Collections.Generic.List<MMOptionButton> buttons = Buttons().ToList();
+                for (int i = 0; i < buttons.Count; i++)
+                {
+                    buttons[i].IsChecked = i == index;
+                }
+            }
+            finally
+            {
+                _showing = false;
+            }
+        }
+
         internal void Choose(MMOptionButton button)
         {
+            if (_showing)
+            {
+                return;
+            }
             CxvMultiMapPropertyData data = DataContext as CxvMultiMapPropertyData;
             int index = Buttons().ToList().IndexOf(button);
             CxvParameterPropertyData parameter = DataContext as CxvParameterPropertyData;
