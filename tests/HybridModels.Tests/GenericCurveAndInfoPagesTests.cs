@@ -130,6 +130,8 @@ namespace HybridModels.Tests
                 m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.TEMP.P" + i, 100.0 + i);
                 m_host.Data.SetValue(Main + ".Output.ROWSTAT.7.P" + i, codes[i]);
             }
+            m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.TEMP", "TEMP");
+            m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.DUTY", "DUTY");
             m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.DUTY.P0", 5.0);
             m_host.Data.SetValue(Main + ".Output.Prop Data.HC.7.DUTY.PX", 6.0);
             MMGeneric_Hcurve_Result2_ViewModel page = Page<MMGeneric_Hcurve_Result2_ViewModel>("id", "7", "_123PropRes", "HC", "_123ROW", "ROWSTAT");
@@ -227,7 +229,7 @@ namespace HybridModels.Tests
             Assert.Equal(new object[] { false, false, false }, Read(page, fields));
             foreach (string node in new[] { "OPTIONIC", "OPTIONNP", "OPTIONLS" })
             {
-                m_host.Data.Create(Main + ".CC Nodes." + node + "." + ids);
+                m_host.Data.SetValue(Main + ".CC Nodes." + node + "." + ids, ids.Split('.').Last());
             }
             Assert.Equal(new object[] { true, true, true }, Read(page, fields));
             Assert.Equal(new object[] { 0.2, 0.6 }, Rows(V(page, "grdList_GridData")).Select(r => V(r, "txtList_var1.Value")));
@@ -276,6 +278,7 @@ namespace HybridModels.Tests
         [Fact]
         public void InputInfo_ShowsNameTypeDescriptionAndComments()
         {
+            m_host.Data.SetValue(Reaction, "R1");
             m_host.Data.Set(Reaction, "type", "POWERLAW");
             m_host.Data.SetValue(Reaction + ".Input.DESCRIPTION", "Main reactions");
             m_host.Data.SetValue(Reaction + ".Input.COMMENTS", "Checked");
@@ -293,6 +296,7 @@ namespace HybridModels.Tests
         [InlineData(typeof(MMGeneric_Input_Info_WithDimUnits_ViewModel))]
         public void InputInfoWithUnits_ShowsTheRecordAndSetsItsUnitsSet(Type pageType)
         {
+            m_host.Data.SetValue(Reaction, "R1");
             m_host.Data.Set(Reaction, "type", "POWERLAW");
             m_host.Data.SetValue(Reaction + ".Input.DESCRIPTION", "Main reactions");
             UnitsSets();
@@ -313,6 +317,7 @@ namespace HybridModels.Tests
         [Fact]
         public void ProcessManual_ShowsTheRecord()
         {
+            m_host.Data.SetValue(Main, "HX");
             m_host.Data.Set(Main, "type", "CYCLONE");
             m_host.Data.SetValue(Main + ".Input.DESCRIPTION", "Cooler");
             m_host.Data.SetValue(Main + ".Input.COMMENTS", "Checked");

@@ -56,7 +56,8 @@ namespace HybridModels.Tests
             return Page((MMViewModel)Activator.CreateInstance(page), main);
         }
 
-        //A folder accepting the actions, with children that each have a description
+        //A folder accepting the actions, with children that each hold their name as their value
+        //and have a description
         private void Folder(string path, string[] actions, params string[] children)
         {
             m_host.Data.Create(path);
@@ -66,6 +67,7 @@ namespace HybridModels.Tests
             }
             foreach (string child in children)
             {
+                m_host.Data.SetValue(path + "." + child, child);
                 m_host.Data.SetValue(path + "." + child + ".Input.DESCRIPTION", "about " + child);
             }
         }
@@ -194,6 +196,7 @@ namespace HybridModels.Tests
         {
             const string main = "Top.Blocks.B1.Plots";
             m_host.Data.Set(main, "actions", new[] { "InsertChild" });
+            m_host.Data.SetValue(main + ".PLT", "PLT");
             foreach (string field in PlotFields)
             {
                 m_host.Data.SetValue(main + ".PLT.Input." + field, field.ToLower());
@@ -240,6 +243,7 @@ namespace HybridModels.Tests
         public void BatchProcessPlots_DuplicateIsNamedIdDPnInEightCharacters(string source, string taken, string expected)
         {
             const string main = "Top.Blocks.B1.Plots";
+            m_host.Data.SetValue(main + "." + source, source);
             m_host.Data.SetValue(main + "." + source + ".Input.TITLE", "title");
             if (taken.Length > 0)
             {

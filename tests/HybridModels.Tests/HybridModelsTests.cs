@@ -36,11 +36,12 @@ namespace HybridModels.Tests
             m_host.Data.SetValue(Main + path, value);
         }
 
+        //Record nodes as the host fills them: each holds its name as its value
         private void Create(params string[] paths)
         {
             foreach (string path in paths)
             {
-                m_host.Data.Create(Main + path);
+                m_host.Data.SetValue(Main + path, path.Substring(path.LastIndexOf('.') + 1));
             }
         }
 

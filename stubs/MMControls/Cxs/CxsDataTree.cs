@@ -74,9 +74,8 @@ namespace BelneLia.BravilioCxs
         }
 
         /// <summary>
-        /// Reads an attribute. "value" is the value set on the node, or its id when none was ever
-        /// set (a record node's value is its name); "id" is the node's name; "child_ids" and
-        /// "child_count" list the visible children. Any other attribute is what was set, or null.
+        /// Reads an attribute. "id" is the node's name; "child_ids" and "child_count" list the
+        /// visible children. Any other attribute, "value" too, is what was set, or null.
         /// </summary>
         public object Get(string attribute)
         {
@@ -89,8 +88,6 @@ namespace BelneLia.BravilioCxs
                     return VisibleChildren.Select(c => c.Id).ToArray();
                 case "child_count":
                     return VisibleChildren.Count;
-                case "value":
-                    return _attributes.TryGetValue("value", out stored) ? stored : Id;
                 default:
                     return _attributes.TryGetValue(attribute, out stored) ? stored : null;
             }
