@@ -1,11 +1,15 @@
 // Stand-in for the simulator's forms framework controls (BelneLia.LanroVex.MMControls): the
 // controls the pages' XAML names. Each shows the "Value" of the data it is joined to (see
 // MMViewJoiner); only what the pages use.
+using System.Collections;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.Infrastructure;
 using BelneLia.WpfControls.Engineering;
@@ -121,7 +125,8 @@ namespace BelneLia.LanroVex.MMControls
     }
 
     /// <summary>
-    /// A combo over a multimap: its options, showing their Display, selecting by Value.
+    /// A combo over a multimap or a variable: its Options (a variable's are its node's choices),
+    /// showing their Display, selecting by Value.
     /// </summary>
     public class MMComboEdit : ComboBox
     {
@@ -140,12 +145,66 @@ namespace BelneLia.LanroVex.MMControls
 
     /// <summary>
     /// A group of MMOptionButtons over a multimap, where button n stands for option n, or over a
-    /// parameter, which button n sets to n.
+    /// parameter, which button n sets to n. The button of the stored choice is checked, and the
+    /// others not, when the data is joined and whenever its Value changes.
     /// </summary>
     public class MMOptionGroup : AesControlBase
     {
+        private bool _showing;
+
+        public MMOptionGroup()
+        {
+            PropertyChangedEventHandler changed = (sender, e) =>
+            {
+                if (e.PropertyName == "Value")
+                {
+                    Show();
+                }
+            };
+            DataContextChanged += (sender, e) =>
+            {
+                if (e.OldValue is CxvPropertyData)
+                {
+                    ((CxvPropertyData)e.OldValue).PropertyChanged -= changed;
+                }
+                if (e.NewValue is CxvPropertyData)
+                {
+                    ((CxvPropertyData)e.NewValue).PropertyChanged += changed;
+                }
+                Show();
+            };
+        }
+
+        private void Show()
+        {
+            CxvMultiMapPropertyData data = DataContext as CxvMultiMapPropertyData;
+            CxvParameterPropertyData parameter = DataContext as CxvParameterPropertyData;
+            if (data == null && parameter == null)
+            {
+                return;
+            }
+            int index = data != null ? data.Options.IndexOf(data.SelectedOption) : CxsConverter.ValueToInt32(parameter.Value) ?? -1;
+            _showing = true;
+            try
+            {
+                System.Collections.Generic.List<MMOptionButton> buttons = Buttons().ToList();
+                for (int i = 0; i < buttons.Count; i++)
+                {
+                    buttons[i].IsChecked = i == index;
+                }
+            }
+            finally
+            {
+                _showing = false;
+            }
+        }
+
         internal void Choose(MMOptionButton button)
         {
+            if (_showing)
+            {
+                return;
+            }
             CxvMultiMapPropertyData data = DataContext as CxvMultiMapPropertyData;
             int index = Buttons().ToList().IndexOf(button);
             CxvParameterPropertyData parameter = DataContext as CxvParameterPropertyData;
@@ -238,11 +297,45 @@ namespace BelneLia.LanroVex.MMControls
     }
 
     /// <summary>
-    /// Base of the grids: rows are the items; a data retriever may make them read-only.
+    /// Base of the grids: rows are the items; a data retriever may make them read-only. Rows given
+    /// as a grid's data (a vector's row view models) get a column per member of the row view
+    /// model's own, each cell showing that data's Value, or the member itself when it is no data
+    /// object; a collection gets no column.
     /// </summary>
     public class MMScrollAreaBase : DataGrid
     {
         private ViewModelDataRetriever _dataRetriever;
+
+        public MMScrollAreaBase()
+        {
+            AutoGenerateColumns = false;
+        }
+
+        protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
+        {
+            base.OnItemsSourceChanged(oldValue, newValue);
+            CxvVectorPropertyData rows = newValue as CxvVectorPropertyData;
+            if (rows == null)
+            {
+                return;
+            }
+            Columns.Clear();
+            foreach (PropertyInfo member in rows.Vector.ItemType.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                // The declared data are typed object; a collection is no cell value.
+                bool data = member.PropertyType == typeof(object);
+                if (!data && member.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(member.PropertyType))
+                {
+                    continue;
+                }
+                Columns.Add(new DataGridTextColumn
+                {
+                    Header = member.Name,
+                    Binding = new Binding(data ? member.Name + ".Value" : member.Name),
+                    IsReadOnly = !data && !member.CanWrite
+                });
+            }
+        }
 
         public ViewModelDataRetriever DataRetriever
         {

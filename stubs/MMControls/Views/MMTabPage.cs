@@ -145,7 +145,9 @@ namespace BelneLia.LanroVex.MMControls
     /// cmdX_Command; a grid X shows X_GridData, writes SelectedRowIndexes and
     /// AllSelectedRecordsCount, and runs grid_RowDoubleClickCommand (or RowDoubleClick_Command) on
     /// a double click; any other control X (not already given a DataContext) shows the first of
-    /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify.
+    /// X_var1, X_var, X_MultiMap, X_lines, X_Status, X_VarCol1, X_Modify. A control (a grid: its
+    /// rows) follows the IsVisible and IsEnabled of the data it shows, where the data has them. A
+    /// grid writes the empty selection when it is joined.
     /// </summary>
     internal static class MMViewJoiner
     {
@@ -181,6 +183,10 @@ namespace BelneLia.LanroVex.MMControls
                 {
                     JoinControl(control, viewModel);
                 }
+                if (control != null && HasOwnData(control))
+                {
+                    Follow(control, control.DataContext, null, null);
+                }
                 if (child is DependencyObject)
                 {
                     Join((DependencyObject)child, viewModel);
@@ -213,8 +219,7 @@ namespace BelneLia.LanroVex.MMControls
                 JoinGrid(grid, viewModel, name + "_GridData");
                 return;
             }
-            if (control.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue
-                || BindingOperations.IsDataBound(control, FrameworkElement.DataContextProperty))
+            if (HasOwnData(control))
             {
                 return;
             }
@@ -224,27 +229,76 @@ namespace BelneLia.LanroVex.MMControls
                 // A label whose member is text shows it.
                 bool text = control is Label && Property(viewModel, member).PropertyType == typeof(string);
                 control.SetBinding(text ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
+                Follow(control, viewModel.ResolveViewPropertyPath(member), viewModel, member);
             }
+        }
+
+        /// <summary>
+        /// Whether the view gave the control a DataContext of its own.
+        /// </summary>
+        private static bool HasOwnData(FrameworkElement control)
+        {
+            return control.ReadLocalValue(FrameworkElement.DataContextProperty) != DependencyProperty.UnsetValue
+                || BindingOperations.IsDataBound(control, FrameworkElement.DataContextProperty);
+        }
+
+        /// <summary>
+        /// The control's Visibility and IsEnabled follow the data's IsVisible and IsEnabled, where
+        /// the data has them and the view set neither: read through the view model's member when
+        /// one is given (so they are read again when it tells the member changed), else through
+        /// the control's DataContext.
+        /// </summary>
+        private static void Follow(FrameworkElement control, object data, MMViewModel viewModel, string member)
+        {
+            Follow(control, UIElement.VisibilityProperty, data, "IsVisible", viewModel, member, new BooleanToVisibilityConverter());
+            Follow(control, UIElement.IsEnabledProperty, data, "IsEnabled", viewModel, member, null);
+        }
+
+        private static void Follow(FrameworkElement control, DependencyProperty target, object data, string name, MMViewModel viewModel, string member, IValueConverter converter)
+        {
+            if (data == null || data.GetType().GetProperty(name) == null || control.ReadLocalValue(target) != DependencyProperty.UnsetValue)
+            {
+                return;
+            }
+            Binding binding = member == null ? new Binding(name) : new Binding(member + "." + name) { Source = viewModel };
+            binding.Converter = converter;
+            control.SetBinding(target, binding);
         }
 
         private static void JoinGrid(MMScrollAreaBase grid, MMViewModel viewModel, string member)
         {
+            Follow(grid, viewModel.ResolveViewPropertyPath(member), viewModel, member);
             if (grid.Items.Count == 0)
             {
                 grid.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(member) { Source = viewModel });
             }
             else
             {
-                // A grid that holds its own row layout shows its first row: the layout's named
-                // controls join that row's view model.
+                // A grid that holds its own row layout shows it for each row, in its one column:
+                // the layout for the first row and a copy for each further one (made before any
+                // joining); the named controls of each join that row's view model.
                 IList rows = viewModel.ResolveViewPropertyPath(member) as IList;
                 FrameworkElement layout = grid.Items[0] as FrameworkElement;
                 if (rows != null && rows.Count > 0 && layout != null)
                 {
-                    layout.DataContext = rows[0];
-                    Join(layout, (MMViewModel)rows[0]);
+                    for (int i = 1; i < rows.Count; i++)
+                    {
+                        grid.Items.Add(Copy(layout));
+                    }
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        FrameworkElement rowLayout = (FrameworkElement)grid.Items[i];
+                        rowLayout.DataContext = rows[i];
+                        Join(rowLayout, (MMViewModel)rows[i]);
+                    }
+                    FrameworkElementFactory cell = new FrameworkElementFactory(typeof(ContentPresenter));
+                    cell.SetBinding(ContentPresenter.ContentProperty, new Binding());
+                    grid.Columns.Add(new DataGridTemplateColumn { CellTemplate = new DataTemplate { VisualTree = cell } });
                 }
             }
+            // Nothing is selected yet.
+            SetProperty(viewModel, "SelectedRowIndexes", new ObservableCollection<int>());
+            SetProperty(viewModel, "AllSelectedRecordsCount", 0);
             grid.SelectionChanged += (sender, e) =>
             {
                 IList rows = grid.ItemsSource as IList;
@@ -268,6 +322,34 @@ namespace BelneLia.LanroVex.MMControls
                     command.Execute(null);
                 }
             };
+        }
+
+        /// <summary>
+        /// A new copy of a layout the view made: each element created anew (so a stand-in control
+        /// sets itself up as it does in a view), given the values the view gave the original
+        /// (bindings left out) and copies of its content and children.
+        /// </summary>
+        private static DependencyObject Copy(DependencyObject original)
+        {
+            DependencyObject copy = (DependencyObject)Activator.CreateInstance(original.GetType());
+            LocalValueEnumerator values = original.GetLocalValueEnumerator();
+            while (values.MoveNext())
+            {
+                LocalValueEntry entry = values.Current;
+                if (!entry.Property.ReadOnly && !(entry.Value is Expression) && copy.ReadLocalValue(entry.Property) == DependencyProperty.UnsetValue)
+                {
+                    copy.SetValue(entry.Property, entry.Value is UIElement ? Copy((UIElement)entry.Value) : entry.Value);
+                }
+            }
+            Panel panel = original as Panel;
+            if (panel != null)
+            {
+                foreach (UIElement child in panel.Children)
+                {
+                    ((Panel)copy).Children.Add((UIElement)Copy(child));
+                }
+            }
+            return copy;
         }
 
         private static void SetProperty(object target, string name, object value)
