@@ -21,7 +21,24 @@ namespace BelneLia.BravilioCxs
             Parent = parent;
         }
 
-        public string Id { get; internal set; }
+        private string _id;
+
+        /// <summary>
+        /// The node's name. A record that holds its name as its value keeps doing so when renamed
+        /// (a pasted copy too).
+        /// </summary>
+        public string Id
+        {
+            get { return _id; }
+            internal set
+            {
+                if (_id != null && Equals(Get("value"), _id))
+                {
+                    _attributes["value"] = value;
+                }
+                _id = value;
+            }
+        }
 
         public CxsNode Parent { get; private set; }
 

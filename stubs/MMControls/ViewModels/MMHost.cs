@@ -212,7 +212,8 @@ namespace BelneLia.LanroVex.MMControls
             {
                 newId = answer.Text(0);
                 newName = answer.Text(1);
-                _data.Create(Child(parentPath, newId));
+                // A new record holds its name as its value.
+                _data.SetValue(Child(parentPath, newId), newId);
             }
             return answer.Result;
         }
@@ -223,14 +224,8 @@ namespace BelneLia.LanroVex.MMControls
             MMDialogAnswer answer = NextAnswer();
             if (answer.Result == true)
             {
-                // A record that holds its name as its value keeps doing so.
-                bool named = Equals(_data.GetValue(Child(parentPath, id)), id);
                 _data.Set(Child(parentPath, id), "id", answer.Text(0));
                 id = answer.Text(0);
-                if (named)
-                {
-                    _data.SetValue(Child(parentPath, id), id);
-                }
             }
             return answer.Result;
         }
