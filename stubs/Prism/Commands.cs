@@ -20,15 +20,11 @@ namespace Microsoft.Practices.Composite.Presentation.Commands
 
         public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
         {
-            if (executeMethod == null)
-            {
-                throw new ArgumentNullException("executeMethod");
-            }
             _executeMethod = executeMethod;
             _canExecuteMethod = canExecuteMethod;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
         public bool CanExecute(T parameter)
         {
@@ -38,15 +34,6 @@ namespace Microsoft.Practices.Composite.Presentation.Commands
         public void Execute(T parameter)
         {
             _executeMethod(parameter);
-        }
-
-        public void RaiseCanExecuteChanged()
-        {
-            EventHandler handler = CanExecuteChanged;
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
         }
 
         bool ICommand.CanExecute(object parameter)

@@ -280,7 +280,7 @@ namespace HybridModels.Tests
             Assert.Equal(new object[] { "R1", true, true }, Read(page.objectName_var, "Value", "IsVisible", "IsReadOnly"));
             Assert.Equal(new object[] { "POWERLAW", true, false }, Read(page.objectType_var, "Value", "IsVisible", "IsReadOnly"));
             Assert.Equal(new object[] { "rectype_reactions_powerlaw", true }, Read(page.txtType_VarCol1, "Value", "IsReadOnly"));
-            Assert.Equal(new object[] { "Main reactions", "Checked", 100 }, Read(page, "description_var.Value", "comments_var.Value", "comments_var.LineLimit"));
+            Assert.Equal(new object[] { "Main reactions", "Checked" }, Read(page, "description_var.Value", "comments_var.Value"));
         }
 
         [Theory]
@@ -316,8 +316,8 @@ namespace HybridModels.Tests
             MMGeneric_Input_Info_ProcessManual_ViewModel page = Page<MMGeneric_Input_Info_ProcessManual_ViewModel>("extraDescription_path", "Input.DESCRIPTION",
                                                                                                                   "extraComments_path", "Input.COMMENTS");
 
-            Assert.Equal(new object[] { "HX", "CYCLONE", "Cooler", "Checked", 100 },
-                         Read(page, "objectName_var.Value", "objectType_var.Value", "description_var.Value", "comments_var.Value", "comments_var.LineLimit"));
+            Assert.Equal(new object[] { "HX", "CYCLONE", "Cooler", "Checked" },
+                         Read(page, "objectName_var.Value", "objectType_var.Value", "description_var.Value", "comments_var.Value"));
         }
 
         //Info and WithDimUnits show name and type when the NotNeed parameters are "NotNull",

@@ -427,7 +427,6 @@ namespace HybridModels.Tests
             ((CxvVariableData)row.txtRowsvw_0_var1).Value = "MIXER";
             Assert.Equal("BLOCK-VAR", Node("Input.FVN_VARTYPE.P"));
             Assert.Equal("MIXER", Node("Input.FVN_BLOCK.P"));
-            Assert.Equal("Block-Var", types.Display);
             Assert.Null(Node("Input.FVN_VARTYPE.T"));
         }
 

@@ -79,7 +79,7 @@ namespace BelneLia.BravilioCxs
                 {
                     return string.Empty;
                 }
-                string segment = Id.Contains('.') ? "\"" + Id + "\"" : Id;
+                string segment = CxsDataTree.Quote(Id);
                 string parentPath = Parent.Path;
                 return parentPath.Length == 0 ? segment : parentPath + "." + segment;
             }
@@ -180,11 +180,6 @@ namespace BelneLia.BravilioCxs
 
         public event EventHandler<CxsDataChangedEventArgs> DataChanged;
 
-        public CxsNode Root
-        {
-            get { return _root; }
-        }
-
         /// <summary>
         /// Splits a path into its segments; null when the path is empty or has an empty segment.
         /// </summary>
@@ -194,38 +189,45 @@ namespace BelneLia.BravilioCxs
             {
                 return null;
             }
-            List<string> segments = new List<string>();
+            List<KeyValuePair<string, bool>> segments = Segments(path).ToList();
+            return segments.Any(s => s.Key.Length == 0 && !s.Value) ? null : segments.Select(s => s.Key).ToList();
+        }
+
+        /// <summary>
+        /// The segments of a path, each with whether it was quoted.
+        /// </summary>
+        internal static IEnumerable<KeyValuePair<string, bool>> Segments(string path)
+        {
             System.Text.StringBuilder current = new System.Text.StringBuilder();
+            bool inQuotes = false;
             bool quoted = false;
-            bool wasQuoted = false;
             foreach (char c in path)
             {
                 if (c == '"')
                 {
-                    quoted = !quoted;
-                    wasQuoted = true;
+                    inQuotes = !inQuotes;
+                    quoted = true;
                 }
-                else if (c == '.' && !quoted)
+                else if (c == '.' && !inQuotes)
                 {
-                    if (current.Length == 0 && !wasQuoted)
-                    {
-                        return null;
-                    }
-                    segments.Add(current.ToString());
+                    yield return new KeyValuePair<string, bool>(current.ToString(), quoted);
                     current.Length = 0;
-                    wasQuoted = false;
+                    quoted = false;
                 }
                 else
                 {
                     current.Append(c);
                 }
             }
-            if (current.Length == 0 && !wasQuoted)
-            {
-                return null;
-            }
-            segments.Add(current.ToString());
-            return segments;
+            yield return new KeyValuePair<string, bool>(current.ToString(), quoted);
+        }
+
+        /// <summary>
+        /// A segment as it stands in a path: quoted when it holds a dot.
+        /// </summary>
+        internal static string Quote(string segment)
+        {
+            return segment.Contains('.') ? "\"" + segment + "\"" : segment;
         }
 
         /// <summary>
@@ -474,7 +476,7 @@ namespace BelneLia.BravilioCxs
             {
                 return string.Empty;
             }
-            return string.Join(".", segments.Take(segments.Count - 1).Select(s => s.Contains('.') ? "\"" + s + "\"" : s));
+            return string.Join(".", segments.Take(segments.Count - 1).Select(CxsDataTree.Quote));
         }
     }
 }

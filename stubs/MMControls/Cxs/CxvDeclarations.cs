@@ -18,13 +18,10 @@ namespace BelneLia.BravilioCxs.CxsViewModel
         private CxvPropertyDeclaration(string name, Type ownerType, CxvPropertyBase property)
         {
             Name = name;
-            OwnerType = ownerType;
             Property = property;
         }
 
         public string Name { get; private set; }
-
-        public Type OwnerType { get; private set; }
 
         public CxvPropertyBase Property { get; private set; }
 

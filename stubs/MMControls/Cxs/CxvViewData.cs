@@ -333,23 +333,6 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
             }
         }
 
-        /// <summary>
-        /// The text of the chosen option: the resource its DisplayResourceKey names (the resources
-        /// answer with the key), or its Display.
-        /// </summary>
-        public string Display
-        {
-            get
-            {
-                CxvMultiMapOption selected = SelectedOption;
-                if (selected == null)
-                {
-                    return null;
-                }
-                return string.IsNullOrEmpty(selected.DisplayResourceKey) ? selected.Display : selected.DisplayResourceKey;
-            }
-        }
-
         private CxvMultiMapVariable FindVariable(string name)
         {
             return MultiMap.Variables.FirstOrDefault(v => v.Name == name);
@@ -428,11 +411,6 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
             get { return (CxvParameterProperty)Property; }
         }
 
-        public bool IsReadOnly
-        {
-            get { return Parameter.IsReadOnly; }
-        }
-
         public object Value
         {
             get { return Owner.ResolveParameterProperty(Declaration, Parameter); }
@@ -463,21 +441,6 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
         {
             get { return Owner.ExpandDataPathAndGet(Description.DataPath, "value"); }
             set { Owner.ExpandDataPathAndSet(Description.DataPath, "value", value); }
-        }
-
-        public bool IsReadOnly
-        {
-            get { return Description.IsReadOnly; }
-        }
-
-        public bool IsCalculated
-        {
-            get { return Description.IsCalculated; }
-        }
-
-        public int LineLimit
-        {
-            get { return Description.LineLimit; }
         }
 
         internal override void OnDataChanged(CxsDataChangedEventArgs change)

@@ -199,19 +199,13 @@ namespace BelneLia.BravilioCxs.CxsViewModel
     /// </summary>
     public class CxsMoniker
     {
-        public CxsMoniker(string path)
-        {
-            Path = path;
-        }
-
-        public string Path { get; private set; }
     }
 
     public static class CxvObservableObject
     {
         public static CxsMoniker CxsPathToMoniker(string path)
         {
-            return new CxsMoniker(path);
+            return new CxsMoniker();
         }
     }
 

@@ -16,11 +16,6 @@ namespace BelneLia.LanroVex.Localization
         {
             return name;
         }
-
-        public override string GetString(string name, CultureInfo culture)
-        {
-            return name;
-        }
     }
 
     public static class ApwnResources

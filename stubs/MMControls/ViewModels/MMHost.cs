@@ -92,7 +92,6 @@ namespace BelneLia.LanroVex.MMControls
         public static MMHost Current
         {
             get { return _current; }
-            set { _current = value; }
         }
 
         public CxsDataTree Data
@@ -151,13 +150,12 @@ namespace BelneLia.LanroVex.MMControls
 
         /// <summary>
         /// Attaches a view model to this host: its parameters are the given ones (that very
-        /// dictionary, so pages given the same one share it) or else the host's; its parent and
-        /// view are set, which calls OnViewChanged. Returns the view model.
+        /// dictionary, so pages given the same one share it) or else the host's; its view is set,
+        /// which calls OnViewChanged. Returns the view model.
         /// </summary>
-        public T Attach<T>(T viewModel, IDictionary<string, object> parameters = null, object view = null, object parent = null) where T : MMViewModel
+        public T Attach<T>(T viewModel, IDictionary<string, object> parameters = null, object view = null) where T : MMViewModel
         {
             viewModel.AttachTo(this, parameters ?? _parameters);
-            viewModel.Parent = parent;
             if (!_viewModels.Contains(viewModel))
             {
                 _viewModels.Add(viewModel);
@@ -199,7 +197,7 @@ namespace BelneLia.LanroVex.MMControls
 
         private static string Child(string parentPath, string id)
         {
-            return parentPath + "." + (id.Contains('.') ? "\"" + id + "\"" : id);
+            return parentPath + "." + CxsDataTree.Quote(id);
         }
 
         internal bool? ShowAddChildDialog(string parentPath, out string newId, out string newName)

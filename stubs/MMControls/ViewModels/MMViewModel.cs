@@ -360,7 +360,7 @@ namespace BelneLia.LanroVex.MMControls
                 return null;
             }
             List<string> parts = new List<string>();
-            foreach (KeyValuePair<string, bool> segment in Segments(path))
+            foreach (KeyValuePair<string, bool> segment in CxsDataTree.Segments(path))
             {
                 string text = segment.Key;
                 if (text.StartsWith("@"))
@@ -370,47 +370,10 @@ namespace BelneLia.LanroVex.MMControls
                     {
                         return null;
                     }
-                    if (segment.Value && text.Contains('.'))
-                    {
-                        text = "\"" + text + "\"";
-                    }
                 }
-                else if (segment.Value)
-                {
-                    text = "\"" + text + "\"";
-                }
-                parts.Add(text);
+                parts.Add(segment.Value ? CxsDataTree.Quote(text) : text);
             }
             return string.Join(".", parts.ToArray());
-        }
-
-        /// <summary>
-        /// The segments of a path, each with whether it was quoted.
-        /// </summary>
-        private static IEnumerable<KeyValuePair<string, bool>> Segments(string path)
-        {
-            System.Text.StringBuilder current = new System.Text.StringBuilder();
-            bool inQuotes = false;
-            bool quoted = false;
-            foreach (char c in path)
-            {
-                if (c == '"')
-                {
-                    inQuotes = !inQuotes;
-                    quoted = true;
-                }
-                else if (c == '.' && !inQuotes)
-                {
-                    yield return new KeyValuePair<string, bool>(current.ToString(), quoted);
-                    current.Length = 0;
-                    quoted = false;
-                }
-                else
-                {
-                    current.Append(c);
-                }
-            }
-            yield return new KeyValuePair<string, bool>(current.ToString(), quoted);
         }
 
         private string ExpandName(string name)
