@@ -7,7 +7,7 @@ using System.Windows.Media;
 namespace Infragistics.Windows
 {
     /// <summary>
-    /// Visual-tree searches.
+    /// Element-tree searches: up the logical tree first, down the visual tree.
     /// </summary>
     public static class Utilities
     {
