@@ -15,7 +15,7 @@ namespace BelneLia.BravilioCxs.CxsViewModel
     {
         private static readonly Dictionary<Type, List<CxvPropertyDeclaration>> _registered = new Dictionary<Type, List<CxvPropertyDeclaration>>();
 
-        private CxvPropertyDeclaration(string name, Type ownerType, CxvPropertyBase property)
+        private CxvPropertyDeclaration(string name, CxvPropertyBase property)
         {
             Name = name;
             Property = property;
@@ -27,7 +27,7 @@ namespace BelneLia.BravilioCxs.CxsViewModel
 
         public static CxvPropertyDeclaration Register(string name, Type ownerType, CxvPropertyBase property)
         {
-            CxvPropertyDeclaration declaration = new CxvPropertyDeclaration(name, ownerType, property);
+            CxvPropertyDeclaration declaration = new CxvPropertyDeclaration(name, property);
             lock (_registered)
             {
                 List<CxvPropertyDeclaration> list;
