@@ -1522,6 +1522,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     MessageBox.Show(sMessage, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     portNum = -1;
                 }
+                iconStream.Close();
             }
             return (portNum);
         }

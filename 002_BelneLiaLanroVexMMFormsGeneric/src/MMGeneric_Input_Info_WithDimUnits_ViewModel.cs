@@ -352,8 +352,8 @@ namespace BelneLia.LanroVex.MMForms.Generic
                         ExpandDataPathAndGet("Top.appModelV8.Setup.Units-Sets", "child_ids", null, _optionWatch));
                 if (!_optionWatch.IsEmpty)
                 {
-                    // The handler is added on every read that finds dependencies, so it can be
-                    // subscribed more than once.
+                    // The handler is added on every read that finds dependencies; the Clear above
+                    // drops the earlier one, so it is subscribed once.
                     _optionWatch.PropertyDependencyChanged += _optionWatch_PropertyDependencyChanged;
                 }
                 return option_value;

@@ -346,7 +346,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 if (!_optionWatch.IsEmpty)
                 {
                     // Subscription happens on each read that records dependencies. The watch is
-                    // cleared first, so a change should raise only one notification set.
+                    // cleared first, so a change raises only one notification set.
                     _optionWatch.PropertyDependencyChanged += _optionWatch_PropertyDependencyChanged;
                 }
                 return options;

@@ -8,13 +8,13 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
     public class HybridVariableListPresenter : IHybridVariableListPresenter
     {
         /// <summary>
-        /// Opens the variable dialog only when the element is an AesXamValueEdit; any other element
-        /// or null shows nothing.
+        /// Opens the variable dialog only when the element is an AesXamValueEdit over variable data;
+        /// any other element or null shows nothing.
         /// </summary>
         public bool? ExecuteListVariables(UIElement inputElement = null)
         {
             AesXamValueEdit valueEdit = inputElement as AesXamValueEdit;
-            if (valueEdit != null)
+            if (valueEdit != null && valueEdit.Variable is CxvVariableData)
             {
                 var varData = valueEdit.Variable as CxvVariableData;
                 HybridVariablesDialog varDialog = new HybridVariablesDialog(varData);
