@@ -1959,8 +1959,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         public string[] GetVariablePhysTypeAndUnit(string variableName,
                                                    string modelName, string pathToLibrary)
         {
-            // Returns [physical type, unit] for the first variable whose written name matches,
-            // ignoring case. Returns null when there is no match.
+            // Returns [physical type, unit] for the variable whose written name matches, exactly
+            // or else ignoring case. Returns null when there is no match.
             string[] VariablePhysTypeAndUnitTmp = null;
             ModelEquations.ISystemOfEquationsModel equationModel = null;
             
@@ -1971,7 +1971,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 if( Variables != null)
                 {
                     Tuple<string, string> varPhysType;
-                    foreach ( Variable vari in Variables)
+                    foreach ( Variable vari in Variables.OrderBy(v => v.Write() != variableName))
                     {
                         string tmpStr = vari.Write();
                         if( string.Equals(variableName, tmpStr,
@@ -2004,7 +2004,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 if (Variables != null)
                 {
                     Tuple<string, string> varPhysType;
-                    foreach (Variable vari in Variables)
+                    foreach (Variable vari in Variables.OrderBy(v => v.Write() != variableName))
                     {
                         string tmpStr = vari.Write();
                         if (string.Equals(variableName, tmpStr,
@@ -2044,8 +2044,8 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     List<string> tmpLimits = new List<string>();
 
                     // The loop stops at the first variable that matches ignoring case, as its
-                    // sibling lookups do.
-                    foreach (Variable vari in Variables)
+                    // sibling lookups do; an exact match comes first.
+                    foreach (Variable vari in Variables.OrderBy(v => v.Write() != variableName))
                     {
                         string tmpStr = vari.Write();
                         if (string.Equals(variableName, tmpStr,
@@ -2818,7 +2818,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         string vMaxStr = "";
                         List<string> tmpData = new List<string>();
                         bool bcorrectLengh = false;
-                        foreach (Variable vari in Variables)
+                        foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
                             if (string.Equals(s, tmpStr,
@@ -2914,7 +2914,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     foreach (var s in sVarsIn)
                     {
                         bool bcorrectLengh = false;
-                        foreach (Variable vari in Variables)
+                        foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
                             if (string.Equals(s, tmpStr,
@@ -2942,7 +2942,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         string vMaxStr = "";
                         List<string> tmpData = new List<string>();
                         bool bcorrectLengh = false;
-                        foreach (Variable vari in Variables)
+                        foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
 
@@ -3036,7 +3036,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     {
                         bool bcorrectLengh = false;
 
-                        foreach (Variable vari in Variables)
+                        foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
                             if (string.Equals(s, tmpStr,

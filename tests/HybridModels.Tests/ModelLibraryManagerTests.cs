@@ -137,8 +137,8 @@ equation Purity = -0.004*T + 1.1
         {
             Assert.Equal(new[] { "MoleFlow", "kmol/s" }, m_manager.GetVariablePhysTypeAndUnit("s10_f", "Mixer", m_lib));
             Assert.Equal("kW", m_manager.GetVariableUnit("Q", "Mixer", m_lib));
-            //the first variable that matches ignoring case
-            Assert.Equal(new[] { "0", "1" }, m_manager.GetVariableRange("S1_ComponentFraction_CO", "Mixer", m_lib));
+            //the variable that matches exactly, before one that matches ignoring case
+            Assert.Equal(new[] { "0", "0.5" }, m_manager.GetVariableRange("S1_ComponentFraction_Co", "Mixer", m_lib));
             Assert.Equal(new[] { "-1E+35", "1E+35" }, m_manager.GetVariableRange("P_F", "Mixer", m_lib));
             Assert.Equal(new[] { "MassFlow", "kg/s", "0", "100" }, m_manager.GetVariablePhysTypeUOMRangesAttributes("S1_F", "Mixer", m_lib));
 
