@@ -217,15 +217,14 @@ namespace BelneLia.LanroVex.MMForms.Generic {
                     }
                     else {
                         // A dotted id is a path through nested blocks. For "H1.H2.PR1", H1 gets
-                        // ".Blocks.Data." and H2 gets the object type, and PR1 names the relief
-                        // object.
+                        // ".Data.Blocks." and H2 gets ".Data.", and PR1 names the relief object.
                         String[] processes = linkArgs.ObjectId.Trim().Split('.');
                         System.Text.StringBuilder builder = new System.Text.StringBuilder("Top.appModelV8.Blocks.", 100);
                         for (int i = 0; i < processes.Length - 1; i++) {
                             builder.Append(processes[i]);
                             builder.Append(".");
-                            builder.Append(i == processes.Length - 2 ? linkArgs.ObjectType : "Blocks");
-                            builder.Append(".Data.");
+                            builder.Append(i == processes.Length - 2 ? "Data" : "Data.Blocks");
+                            builder.Append(".");
                         }
                         builder.AppendFormat("Flowsheeting Options.Pres-Relief.{0}.CC Nodes.STATERESUL", processes[processes.Length - 1]);
                         statePath = builder.ToString();

@@ -138,12 +138,14 @@ namespace HybridModels.Tests
         [InlineData("Blocks", "E1", "HeatX", "GoToNode(Blocks.E1.Thermal Results, StatusTabHeader)")]
         [InlineData("Flowsheeting Options.Pres-Relief", "PR1", "", "GoToNode(Flowsheeting Options.Pres-Relief.PR1.BrowserSteadyStateResults, StatusTabHeader)")]
         [InlineData("Flowsheeting Options.Pres-Relief", "PR2", "", "GoToNode(Flowsheeting Options.Pres-Relief.PR2.BrowserDynamicResults, StatusTabHeader)")]
+        [InlineData("Flowsheeting Options.Pres-Relief", "H1.PR3", "", "GoToNode(Simulation!Blocks.H1.Flowsheeting Options.Pres-Relief.PR3.BrowserSteadyStateResults, StatusTabHeader)")]
         [InlineData("Blocks", "H1.B2", "", "GoToNode(Simulation!Blocks.H1.Blocks.B2.BrowserResults, StatusTabHeader)")]
         [InlineData("Convergence", "C1", "Convergence.Batch-Options", "GoToNode(Convergence.Batch-Options.Results)")]
         [InlineData("Unknown Objects", "X1", "Unknown", "GoToNode(Unknown Objects.X1.BrowserResults, StatusTabHeader)")]
         public void ResultsStatus_MessageLinkGoesToTheLinkedObject(string type, string id, string recordType, string expected)
         {
             m_host.Data.SetValue("Top.appModelV8.Flowsheeting Options.Pres-Relief.PR1.CC Nodes.STATERESUL", 1);
+            m_host.Data.SetValue("Top.appModelV8.Blocks.H1.Data.Flowsheeting Options.Pres-Relief.PR3.CC Nodes.STATERESUL", 1);
             var vm = Page(new MMGeneric_Results_Status_ViewModel(), "Top.Blocks.B1");
 
             vm.LinkCommand.Execute(new DescriptionHyperlinkArgs { ObjectType = type, ObjectId = id, RecordType = recordType });
