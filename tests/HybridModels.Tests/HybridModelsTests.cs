@@ -278,7 +278,7 @@ namespace HybridModels.Tests
             Assert.Equal(new[] { 7200.0, 3600.0, 14400.0 }, new[] { row.txtOutVar_Modify, row.txtOutLowVal_Modify, row.txtOutUpVal_Modify }.Select(d => Math.Round((double)Value(d), 6)));
         }
 
-        //A run that stores its value in a new unit: the row shows, and converts from, that unit
+        //A run that stores its value in a new unit: the row shows both again, and converts from that unit
         [Fact]
         public void EquipmentResultsSummary_NewStoredUnitClearsTheChoice()
         {
@@ -286,10 +286,15 @@ namespace HybridModels.Tests
             MMEquipment_Results_Summary_ViewModel vm = Page(new MMEquipment_Results_Summary_ViewModel());
             var row = Rows<MMEquipment_Results_Summary_ViewModel.grdVariables_GridData_ItemTemplate>(vm.grdVariables_GridData)[0];
             row.SelectedUnit = "kg/s";
+            List<string> changed = new List<string>();
+            row.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
             Set("Output.VARUOM.F", "kg/h");
+            Assert.Contains("txtOutVar_Modify", changed);
+            changed.Clear();
             Set("Output.VALUE.F", 3600.0);
             m_host.UpdateData(vm);
+            Assert.Contains("txtOutVar_Modify", changed);
             Assert.Equal("kg/h", row.SelectedUnit);
             row.SelectedUnit = "kg/s";
             Assert.Equal(1.0, Math.Round((double)Value(row.txtOutVar_Modify), 6));
@@ -395,8 +400,11 @@ namespace HybridModels.Tests
             MMSensor_Results_ViewModel vm = Page(new MMSensor_Results_ViewModel());
             var output = Rows<MMSensor_Results_ViewModel.MMScrollAreaOut_GridData_ItemTemplate>(vm.MMScrollAreaOut_GridData).Single();
             output.SelectedUnit = "kg/s";
+            List<string> changed = new List<string>();
+            output.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
             Set("Output.OUTVARUOM.F", "kg/h");
+            Assert.Contains("txtOutVar_Modify", changed);
             Set("Output.OUTVALUE.F", 3600.0);
             Assert.Equal("kg/h", output.SelectedUnit);
             output.SelectedUnit = "kg/s";

@@ -253,14 +253,27 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
 
       /// <summary>
       /// A new stored unit clears the selection, so the next read of SelectedUnit sets it and the
-      /// default unit again.
+      /// default unit again; the converted cells are shown again after it and after a new value.
       /// </summary>
       protected override void OnSubPropertyDataChanged(CxvPropertyDeclaration pd, string subPropertyName)
       {
-        if (subPropertyName == "Value" && pd.Name == "txtOutUom_var1")
+        if (subPropertyName == "Value")
         {
-          _selectedUnit = null;
-          OnPropertyChanged("SelectedUnit");
+          switch (pd.Name)
+          {
+            case "txtOutVal_var1":
+              OnPropertyChanged("txtOutVar_Modify");
+              break;
+            case "txtOutLower_var1":
+              OnPropertyChanged("txtOutLowVal_Modify");
+              break;
+            case "txtOutUpper_var1":
+              OnPropertyChanged("txtOutUpVal_Modify");
+              break;
+            case "txtOutUom_var1":
+              SelectedUnit = null;
+              break;
+          }
         }
         base.OnSubPropertyDataChanged(pd, subPropertyName);
       }

@@ -368,10 +368,9 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 							OnPropertyChanged(nameof(txtUpVal_Modify));
 							break;
 						// A new stored UOM clears the selection, so the next read sets both units
-						// again from the new value.
+						// again from the new value, and the converted cells are shown again.
 						case "txtInUom_var1":
-							_selectedUnit = null;
-							OnPropertyChanged(nameof(SelectedUnit));
+							SelectedUnit = null;
 							break;
 					}
 				}
@@ -609,10 +608,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 						case "txtOutUpper_var1":
 							OnPropertyChanged(nameof(txtOutUpVal_Modify));
 							break;
-						// A new stored UOM clears the selection, so the next read sets it again.
+						// A new stored UOM clears the selection, so the next read sets it again,
+						// and the converted cells are shown again.
 						case "txtOutUom_var1":
-							_selectedUnit = null;
-							OnPropertyChanged(nameof(SelectedUnit));
+							SelectedUnit = null;
 							break;
 					}
 				}
