@@ -304,6 +304,18 @@ namespace HybridModels.Tests
             Assert.Equal(new object[] { "MET", "Metric units" }, Read(page, "UnitsValue", "SelectedUnitsSetPrompt"));
         }
 
+        //With no units set stored, neither the record's nor the global one, there is no prompt
+        [Theory]
+        [InlineData(typeof(MMGeneric_Input_Info_WithUnits_ViewModel))]
+        [InlineData(typeof(MMGeneric_Input_Info_WithDimUnits_ViewModel))]
+        public void InputInfoWithUnits_NoUnitsSetStoredGivesNoPrompt(Type pageType)
+        {
+            m_host.Data.Set(Global, "option_prompts", new Dictionary<string, string> { { "ENG", "English units" } });
+            MMTabPageViewModel page = Page(pageType, "main", Reaction, "extraUnits_path", "Input.UNITS");
+
+            Assert.Equal(new object[] { null, null }, Read(page, "UnitsValue", "SelectedUnitsSetPrompt"));
+        }
+
         //The manual button's handler names System.Windows.MessageBox, which Mono cannot load, so
         //the command does not run here: the manual chosen by block type is only read
         [Fact]
