@@ -278,8 +278,8 @@ namespace BelneLia.LanroVex.MMForms.Generic
             get
             {
                 CxvVariableData vd = this.cboInputData_var1 as CxvVariableData;
-                // Returns null when there is no global units set, no units set is chosen or the
-                // current units value has no prompt entry.
+                // Returns null when the global units set is not variable data, no units set is
+                // chosen or the current units value has no prompt entry.
                 if (null != vd && null != vd.OptionPrompts && _unitsValue != null && vd.OptionPrompts.ContainsKey(_unitsValue))
                 {
                     return vd.OptionPrompts[_unitsValue];
