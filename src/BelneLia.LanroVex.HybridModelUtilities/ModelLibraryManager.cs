@@ -85,7 +85,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         {
             // These compatibility strings are fixed here and are never changed by this class after
             // construction.
-            CompatableWith = "38.0";
+            CompatableWith = InterfaceVersion.VersionString;
             CompatableWithMinor = "1";
             m_userDesignPath = Path.Combine( Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                                              "BelneLia\\AES\\HybridModels");
@@ -485,8 +485,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         allInputVariables = GetModelAllInputVariables(modelName, pathToLibrary);
                         if (allInputVariables != null && allInputVariables.Count() > 0)
                         {
-                            List<string> allModelInputs = new List<string>();
-                            allModelInputs = allInputVariables.ToList();
+                            List<string> allModelInputs = allInputVariables.ToList();
                             List<string> variablesAndInputs = new List<string>();
 
                             foreach (var variable in allVariableNames)
@@ -507,8 +506,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                     portOutputsVariables.Count() > 0)
                                 {
                                     //2 delete from variablesAndInputs variabels from portOutputsVariables
-                                    List<string> modelPortOutputs = new List<string>();
-                                    modelPortOutputs = portOutputsVariables.ToList();
+                                    List<string> modelPortOutputs = portOutputsVariables.ToList();
                                     List<string> modelOutputVariables = new List<string>();
                                     foreach (var variable in variablesAndInputs)
                                     {
@@ -547,12 +545,11 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                             if (portOutputsVariables != null &&
                                 portOutputsVariables.Count() > 0)
                             {
-                               List<string> MlVarVals = new List<string>();
-                               MlVarVals = portOutputsVariables.ToList();
+                               List<string> modelPortOutputs = portOutputsVariables.ToList();
                                List<string> modelOutputVariables = new List<string>();
                                foreach (var variable in allVariableNames)
                                {
-                                   if (!MlVarVals.Exists(element => element == variable))
+                                   if (!modelPortOutputs.Exists(element => element == variable))
                                    {
                                        modelOutputVariables.Add(variable);
                                    }
@@ -628,8 +625,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     IEnumerable<ModelEquations.Variable> allInputs = equationModel.InternalVariables;
                     if (allInputs != null && allInputs.Count() > 0)
                     {
-                        List<string> modelInputs = new List<string>();
-                        modelInputs = allInputs.Select(v => v.Write()).ToList();
+                        List<string> modelInputs = allInputs.Select(v => v.Write()).ToList();
                         if (modelAllVariables != null && modelAllVariables.Count() > 0)
                         {
                             List<string> modelAllInputs = new List<string>();
@@ -653,11 +649,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 }
                 else
                 {
-                    // This local is never used. Outlet-port membership comes from
-                    // GetModelOutletPortVariables below.
-                    IEnumerable<ModelEquations.IMaterialPort> modelOutputs
-                                                                 = equationModel.OutletPorts;
-
                     // Equipment: outputs are the outlet-port variables together with the non-port
                     // outputs. Inputs are every other variable.
                     string[] outletPPVariables = GetModelOutletPortVariables(modelName,
@@ -711,18 +702,18 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         public string[] GetModelAllVariableNamesNotUnic(string modelName, string pathToLibrary)
         {
             // Returns Name rather than Write(), so variables that share a short name appear more
-            // than once. The list is not de-duplicated, despite the local's name.
+            // than once. The list is not de-duplicated.
             string[] allVariableNames = null;
             ModelEquations.ISystemOfEquationsModel equationModel = null;
             if (GetISystemOfEquationsModel(modelName, pathToLibrary, ref equationModel) == true)
             {
                 var allVariables = equationModel.System.Variables.ToList();
-                List<string> variablesWithoutDup = new List<string>();
+                List<string> variableNames = new List<string>();
                 foreach (var variable in allVariables)
                 {
-                    variablesWithoutDup.Add(variable.Name);
+                    variableNames.Add(variable.Name);
                 }
-                allVariableNames = variablesWithoutDup.ToArray();
+                allVariableNames = variableNames.ToArray();
             }
             return allVariableNames;
         }
@@ -759,9 +750,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 // and "In_A", is added once for each.
                 if( inlp != null)
                 {
-                    foreach( var iron in inlp )
+                    foreach( var port in inlp )
                     {
-                        inletPortInps.Add( iron.Name);
+                        inletPortInps.Add( port.Name);
                     }
                     string[]  allPortVariables = GetModelAllPortVariables( modelName, 
                                                                                 pathToLibrary);
@@ -808,9 +799,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 IEnumerable<ModelEquations.IMaterialPort> outlp = equationModel.OutletPorts;
                 if (outlp != null)
                 {
-                    foreach (var iron in outlp)
+                    foreach (var port in outlp)
                     {
-                        outletPortInps.Add(iron.Name);
+                        outletPortInps.Add(port.Name);
                     }
                     string[] allPortVariables = GetModelAllPortVariables(modelName,
                                                                    pathToLibrary);
@@ -893,15 +884,10 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
                     string stringVector = null;
 
-                    // Only typeName, the composition basis and the validity are used in the
-                    // output. The other type details are computed but never used.
                     Type selectedType = inputPort.GetType();
-                    string typeFullName = selectedType.ToString();
                     string typeName = selectedType.Name;
-                    string typenameSpace = selectedType.Namespace;
                     var isValid = inputPort.IsValid;
                     string isValidBool = isValid.ToString();
-                    var instanceName = inputPort.Name;
                     var portCompositionBasis = inputPort.CompositionBasis;
                     string strCompositionBasis = portCompositionBasis.ToString();
 
@@ -915,12 +901,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
                         string variableVector = null;
 
-                        Type selectedTypeVar = portVar.GetType();
-                        string typeFullNameVar = selectedTypeVar.ToString();
-                        string typeNameVar = selectedTypeVar.Name;
-                        string typenameSpaceVar = selectedTypeVar.Namespace;
-                        var isValidVar = portVar.IsValid;
-                        string isValidBoolVar = isValidVar.ToString();
                         var instanceNameVar = portVar.Name;
                         var aString = portVar.Write();
 
@@ -963,12 +943,9 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     string stringVector = null;
 
                     Type selectedType = outputPort.GetType();
-                    string typeFullName = selectedType.ToString();
                     string typeName = selectedType.Name;
-                    string typenameSpace = selectedType.Namespace;
                     var isValid = outputPort.IsValid;
                     string isValidBool = isValid.ToString();
-                    var instanceName = outputPort.Name;
                     var portCompositionBasis = outputPort.CompositionBasis;
                     string strCompositionBasis = portCompositionBasis.ToString();
 
@@ -982,12 +959,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
                         string variableVector = null;
 
-                        Type selectedTypeVar = portVar.GetType();
-                        string typeFullNameVar = selectedTypeVar.ToString();
-                        string typeNameVar = selectedTypeVar.Name;
-                        string typenameSpaceVar = selectedTypeVar.Namespace;
-                        var isValidVar = portVar.IsValid;
-                        string isValidBoolVar = isValidVar.ToString();
                         var instanceNameVar = portVar.Name;
                         var aString = portVar.Write();
 
@@ -1268,7 +1239,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         {
 
             // Any input name that does not match a model variable exactly (case-sensitive) is
-            // silently skipped. numberMoved counts the matches but is never checked.
+            // silently skipped.
             bool bRet = false;
             ModelEquations.ISystemOfEquationsModel equationModel = null;
 
@@ -1292,7 +1263,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
             }
 
             bool returnResult = GetISystemOfEquationsModel(modelName, pathToLibrary, ref equationModel);
-            int numberMoved = 0;
             if (returnResult)
             {
                 // Old known values are cleared first, so only the inputs given in this call
@@ -1322,7 +1292,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                     if (VarUnicNamesIn[j] == modelVarNames[i])
                                     {
                                         equationModel.AddKnownValue(modelVariables[i], VarValuesIn[j]);
-                                        numberMoved = numberMoved + 1;
                                         // Only the first model variable with a matching name is
                                         // set for each input.
                                         break;
@@ -1563,7 +1532,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         {
             // The return value is the icon count, 0 when the built-in default icon was used, or -1
             // when the model is missing or of unknown type.
-            int  PortNum           = -1;
+            int  numberOfIcons     = -1;
             int  iModelTypeNum     = -1;
             modelTypeName         = string.Empty;
 
@@ -1580,8 +1549,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     IEnumerable<ModelEquations.Icon> icons = equationModel.Icons;
                     if (icons != null && icons.Count() > 0)
                     {
-                        List<ModelEquations.Icon> iconsChl = new List<ModelEquations.Icon>();
-                        iconsChl = icons.ToList();
+                        List<ModelEquations.Icon> iconsChl = icons.ToList();
                         List<string> iconsSNames = new List<string>();
                         List<string> iconsSIcons = new List<string>();
                         foreach (var icon in iconsChl)
@@ -1591,7 +1559,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                             // literal placeholder "Not implemented".
                             iconsSIcons.Add("Not implemented");
                         }
-                        PortNum = icons.Count();
+                        numberOfIcons = icons.Count();
                         stringIconsR = iconsSIcons.ToArray();
                         iconNames = iconsSNames.ToArray();
                     }
@@ -1602,7 +1570,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
                         iconsSNames.Add("Default icon");
                         iconsSIcons.Add(deaultSenserIcon64String);
-                        PortNum = 0;
+                        numberOfIcons = 0;
                         stringIconsR = iconsSIcons.ToArray();
                         iconNames = iconsSNames.ToArray();
                     }
@@ -1612,8 +1580,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     IEnumerable<ModelEquations.Icon> icons = equationModel.Icons;
                     if (icons != null && icons.Count() > 0)
                     {
-                        List<ModelEquations.Icon> iconsChl = new List<ModelEquations.Icon>();
-                        iconsChl = icons.ToList();
+                        List<ModelEquations.Icon> iconsChl = icons.ToList();
                         List<string> iconsSNames = new List<string>();
                         List<string> iconsSIcons = new List<string>();
                         foreach (var icon in iconsChl)
@@ -1621,7 +1588,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                             iconsSNames.Add(icon.Name);
                             iconsSIcons.Add("Not implemented");
                         }
-                        PortNum = icons.Count();
+                        numberOfIcons = icons.Count();
                         stringIconsR = iconsSIcons.ToArray();
                         iconNames = iconsSNames.ToArray();
                     }
@@ -1632,13 +1599,13 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
                         iconsSNames.Add("Default icon");
                         iconsSIcons.Add(deaultEquipmentIcon64String);
-                        PortNum = 0;
+                        numberOfIcons = 0;
                         stringIconsR = iconsSIcons.ToArray();
                         iconNames = iconsSNames.ToArray();
                     }
                 }
             }
-            return PortNum;
+            return numberOfIcons;
         }
 
         //Degree of freedom for a model - unsolved variables
@@ -2452,8 +2419,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
         public string[] GetNonPortOutputVariables(string modelName, string pathToLibrary)
         {
             // Non-port outputs are the internal variables that have no default value and are not
-            // port variables. Defaults are treated as inputs. pVarWhihoutCVar is computed but
-            // never used.
+            // port variables. Defaults are treated as inputs.
             string[] NonPortOutputVariables = null;
             ModelEquations.ISystemOfEquationsModel equationModel = null;
             if (GetISystemOfEquationsModel(modelName, pathToLibrary,
@@ -2462,14 +2428,12 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 //All
                 IEnumerable<ModelEquations.Variable> LiAllVariables = equationModel.System.Variables;
                 IEnumerable<ModelEquations.PortVariable> portVariables = LiAllVariables.OfType<PortVariable>();
-                IEnumerable<ModelEquations.CompositionVariable> compVariables = LiAllVariables.OfType<CompositionVariable>();
-                IEnumerable<ModelEquations.PortVariable> pVarWhihoutCVar = portVariables.Except(compVariables);
                 IEnumerable<ModelEquations.Variable> iEnIntVariables = equationModel.InternalVariables;
                 
-                IEnumerable<ModelEquations.Variable> iEnNoDefValueInput = equationModel.DefaultValues.Keys;
+                IEnumerable<ModelEquations.Variable> iEnDefValueInput = equationModel.DefaultValues.Keys;
                 // Except compares by Variable equality, so this relies on the same instances, or
                 // on value equality, across these collections.
-                IEnumerable<ModelEquations.Variable> iEnOutputWthNoPortVar = iEnIntVariables.Except(iEnNoDefValueInput).Except(portVariables);
+                IEnumerable<ModelEquations.Variable> iEnOutputWthNoPortVar = iEnIntVariables.Except(iEnDefValueInput).Except(portVariables);
                 if (iEnOutputWthNoPortVar != null && iEnOutputWthNoPortVar.Count() > 0)
                 {
                     List<string> iEnOut = new List<string>();
@@ -2579,11 +2543,6 @@ namespace BelneLia.LanroVex.HybridModelUtilities
 
             if (allModelVariables != null && allModelVariables.Count() > 0)
             {
-                List<string> modelVarNull = new List<string>();
-                foreach (var variable in allModelVariables)
-                {
-                    modelVarNull.Add(variable);
-                }
                 if (portInputsVariables != null && portInputsVariables.Count() > 0)
                 {
                     //Read all ports variables
@@ -2594,7 +2553,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                     }
                     List<string> singleVarible = new List<string>();
 
-                    foreach (var ovariable in modelVarNull)
+                    foreach (var ovariable in allModelVariables)
                     {
                         if (!pPorts.Exists(element => element == ovariable))
                         {
@@ -2816,8 +2775,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         double vMax = mdUpperLimit;
                         string vLowStr = "";
                         string vMaxStr = "";
-                        List<string> tmpData = new List<string>();
-                        bool bcorrectLengh = false;
+                        bool bVariableFound = false;
                         foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
@@ -2851,11 +2809,11 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                 }
                                 vLowStr = vLow.ToString(CultureInfo.InvariantCulture);
                                 vMaxStr = vMax.ToString(CultureInfo.InvariantCulture);
-                                bcorrectLengh = true;
+                                bVariableFound = true;
                                 break;
                             }
                         }
-                        if (!bcorrectLengh)
+                        if (!bVariableFound)
                         {
                             vLowStr = mdLowLimit.ToString(CultureInfo.InvariantCulture);
                             vMaxStr = mdUpperLimit.ToString(CultureInfo.InvariantCulture);
@@ -2913,7 +2871,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 {
                     foreach (var s in sVarsIn)
                     {
-                        bool bcorrectLengh = false;
+                        bool bVariableFound = false;
                         foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
@@ -2923,11 +2881,11 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                 Tuple<string, string> varPhysType = equationModel.GetVariableUnitInfo(vari).ToTuple();
                                 variblesWithPhysTyep.Add(varPhysType.Item1);
                                 variblesWithUnits.Add(varPhysType.Item2);
-                                bcorrectLengh = true;
+                                bVariableFound = true;
                                 break;
                             }
                         }
-                        if (bcorrectLengh==false)
+                        if (bVariableFound==false)
                         {
                             variblesWithPhysTyep.Add("DIMENSIONLES");
                             variblesWithUnits.Add("Unitless");
@@ -2940,8 +2898,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                         double vMax = mdUpperLimit;
                         string vLowStr = "";
                         string vMaxStr = "";
-                        List<string> tmpData = new List<string>();
-                        bool bcorrectLengh = false;
+                        bool bVariableFound = false;
                         foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
                             string tmpStr = vari.Write();
@@ -2978,11 +2935,11 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                 }
                                 vLowStr = vLow.ToString(CultureInfo.InvariantCulture);
                                 vMaxStr = vMax.ToString(CultureInfo.InvariantCulture);
-                                bcorrectLengh = true;
+                                bVariableFound = true;
                                 break;
                             }
                         }
-                        if (!bcorrectLengh)
+                        if (!bVariableFound)
                         {
                             vLowStr = mdLowLimit.ToString(CultureInfo.InvariantCulture);
                             vMaxStr = mdUpperLimit.ToString(CultureInfo.InvariantCulture);
@@ -3034,7 +2991,7 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                 {
                     foreach (var s in sVarsIn)
                     {
-                        bool bcorrectLengh = false;
+                        bool bVariableFound = false;
 
                         foreach (Variable vari in Variables.OrderBy(v => v.Write() != s))
                         {
@@ -3046,11 +3003,11 @@ namespace BelneLia.LanroVex.HybridModelUtilities
                                                 = equationModel.GetVariableUnitInfo(vari).ToTuple();
                                 variblesWithPhysTyep.Add(varPhysType.Item1);
                                 variblesWithUnits.Add(varPhysType.Item2);
-                                bcorrectLengh = true;
+                                bVariableFound = true;
                                 break;
                             }
                         }
-                        if (!bcorrectLengh)
+                        if (!bVariableFound)
                         {
                             variblesWithPhysTyep.Add("DIMENSIONLES");
                             variblesWithUnits.Add("Unitless");
