@@ -368,59 +368,59 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 // Each inbound/outbound pair gets two watches on the "uom" attribute, one for each
                 // side. A unit change on either side is then copied to the other, so In and Out
                 // always show the same unit.
-                string text = base.ExpandDataPath("@main.Output.BAL_MOLI_TFL");
+                string moleInPath = base.ExpandDataPath("@main.Output.BAL_MOLI_TFL");
                 // If a path expands to null or empty, that watch is not created and its field
                 // stays null. Unload checks for null because of this.
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(moleInPath))
                 {
                     this._inWatch1 = base.CreateCxsWatch();
-                    this._inWatch1.AddWatch(text, "uom");
-                    object obj = this._inWatch1.Values;
+                    this._inWatch1.AddWatch(moleInPath, "uom");
+                    _ = this._inWatch1.Values;
                     this._inWatch1.ValuesChanged += this._inWatch1_ValuesChanged;
                 }
 
-                string text2 = base.ExpandDataPath("@main.Output.BAL_MOLO_TFL");
-                if (!string.IsNullOrEmpty(text2))
+                string moleOutPath = base.ExpandDataPath("@main.Output.BAL_MOLO_TFL");
+                if (!string.IsNullOrEmpty(moleOutPath))
                 {
                     this._outWatch1 = base.CreateCxsWatch();
-                    this._outWatch1.AddWatch(text2, "uom");
-                    object obj2 = this._outWatch1.Values;
+                    this._outWatch1.AddWatch(moleOutPath, "uom");
+                    _ = this._outWatch1.Values;
                     this._outWatch1.ValuesChanged += this._outWatch1_ValuesChanged;
                 }
 
-                string text3 = base.ExpandDataPath("@main.Output.BAL_MASI_TFL");
-                if (!string.IsNullOrEmpty(text3))
+                string massInPath = base.ExpandDataPath("@main.Output.BAL_MASI_TFL");
+                if (!string.IsNullOrEmpty(massInPath))
                 {
                     this._inWatch2 = base.CreateCxsWatch();
-                    this._inWatch2.AddWatch(text3, "uom");
-                    object obj3 = this._inWatch2.Values;
+                    this._inWatch2.AddWatch(massInPath, "uom");
+                    _ = this._inWatch2.Values;
                     this._inWatch2.ValuesChanged += this._inWatch2_ValuesChanged;
                 }
 
-                string text4 = base.ExpandDataPath("@main.Output.BAL_MASO_TFL");
-                if (!string.IsNullOrEmpty(text4))
+                string massOutPath = base.ExpandDataPath("@main.Output.BAL_MASO_TFL");
+                if (!string.IsNullOrEmpty(massOutPath))
                 {
                     this._outWatch2 = base.CreateCxsWatch();
-                    this._outWatch2.AddWatch(text4, "uom");
-                    object obj4 = this._outWatch2.Values;
+                    this._outWatch2.AddWatch(massOutPath, "uom");
+                    _ = this._outWatch2.Values;
                     this._outWatch2.ValuesChanged += this._outWatch2_ValuesChanged;
                 }
 
-                string text5 = base.ExpandDataPath("@main.Output.TOT_ENTH_ABS");
-                if (!string.IsNullOrEmpty(text5))
+                string enthInPath = base.ExpandDataPath("@main.Output.TOT_ENTH_ABS");
+                if (!string.IsNullOrEmpty(enthInPath))
                 {
                     this._inWatch3 = base.CreateCxsWatch();
-                    this._inWatch3.AddWatch(text5, "uom");
-                    object obj5 = this._inWatch3.Values;
+                    this._inWatch3.AddWatch(enthInPath, "uom");
+                    _ = this._inWatch3.Values;
                     this._inWatch3.ValuesChanged += this._inWatch3_ValuesChanged;
                 }
 
-                string text6 = base.ExpandDataPath("@main.Output.BAL_ENTH_OUT");
-                if (!string.IsNullOrEmpty(text6))
+                string enthOutPath = base.ExpandDataPath("@main.Output.BAL_ENTH_OUT");
+                if (!string.IsNullOrEmpty(enthOutPath))
                 {
                     this._outWatch3 = base.CreateCxsWatch();
-                    this._outWatch3.AddWatch(text6, "uom");
-                    object obj6 = this._outWatch3.Values;
+                    this._outWatch3.AddWatch(enthOutPath, "uom");
+                    _ = this._outWatch3.Values;
                     this._outWatch3.ValuesChanged += this._outWatch3_ValuesChanged;
                 }
             }
@@ -431,11 +431,11 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _outWatch3_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.TOT_ENTH_ABS", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_ENTH_OUT", "uom") as string;
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            string inUnit = ExpandDataPathAndGet("@main.Output.TOT_ENTH_ABS", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_ENTH_OUT", "uom") as string;
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.TOT_ENTH_ABS", "uom", text2);
+                ExpandDataPathAndSet("@main.Output.TOT_ENTH_ABS", "uom", outUnit);
             }
         }
 
@@ -445,11 +445,11 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _inWatch3_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.TOT_ENTH_ABS", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_ENTH_OUT", "uom") as string;
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            string inUnit = ExpandDataPathAndGet("@main.Output.TOT_ENTH_ABS", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_ENTH_OUT", "uom") as string;
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.BAL_ENTH_OUT", "uom", text);
+                ExpandDataPathAndSet("@main.Output.BAL_ENTH_OUT", "uom", inUnit);
             }
         }
 
@@ -458,11 +458,11 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _outWatch2_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.BAL_MASI_TFL", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_MASO_TFL", "uom") as string;
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            string inUnit = ExpandDataPathAndGet("@main.Output.BAL_MASI_TFL", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_MASO_TFL", "uom") as string;
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.BAL_MASI_TFL", "uom", text2);
+                ExpandDataPathAndSet("@main.Output.BAL_MASI_TFL", "uom", outUnit);
             }
         }
 
@@ -472,11 +472,11 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _inWatch2_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.BAL_MASI_TFL", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_MASO_TFL", "uom") as string;
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            string inUnit = ExpandDataPathAndGet("@main.Output.BAL_MASI_TFL", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_MASO_TFL", "uom") as string;
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.BAL_MASO_TFL", "uom", text);
+                ExpandDataPathAndSet("@main.Output.BAL_MASO_TFL", "uom", inUnit);
             }
         }
 
@@ -486,11 +486,11 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _outWatch1_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.BAL_MOLI_TFL", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_MOLO_TFL", "uom") as string;
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            string inUnit = ExpandDataPathAndGet("@main.Output.BAL_MOLI_TFL", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_MOLO_TFL", "uom") as string;
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.BAL_MOLI_TFL", "uom", text2);
+                ExpandDataPathAndSet("@main.Output.BAL_MOLI_TFL", "uom", outUnit);
             }
         }
 
@@ -502,14 +502,14 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void _inWatch1_ValuesChanged(object sender, EventArgs e)
         {
-            string text = ExpandDataPathAndGet("@main.Output.BAL_MOLI_TFL", "uom") as string;
-            string text2 = ExpandDataPathAndGet("@main.Output.BAL_MOLO_TFL", "uom") as string;
+            string inUnit = ExpandDataPathAndGet("@main.Output.BAL_MOLI_TFL", "uom") as string;
+            string outUnit = ExpandDataPathAndGet("@main.Output.BAL_MOLO_TFL", "uom") as string;
             // Nothing is copied while either unit is null or empty, so an unset side never clears
             // the other. Nothing is copied when the units already match either, and that is what
             // ends the back-and-forth between the two handlers.
-            if (!string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(text2) && text2 != text)
+            if (!string.IsNullOrEmpty(inUnit) && !string.IsNullOrEmpty(outUnit) && outUnit != inUnit)
             {
-                ExpandDataPathAndSet("@main.Output.BAL_MOLO_TFL", "uom", text);
+                ExpandDataPathAndSet("@main.Output.BAL_MOLO_TFL", "uom", inUnit);
             }
         }
 
@@ -573,7 +573,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
         {
             // This is the unit for the total mole row. Its main path is the inbound total, the
             // same path that the mole watches keep in step with the outbound total.
-            lbtuMolTot_var1_Property = CxvPropertyDeclaration.Register("lbtuMolTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuMolTot_var1_Property = CxvPropertyDeclaration.Register("lbtuMolTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLI_TFL",
                 ExtraDataPaths = 
@@ -583,110 +583,110 @@ namespace BelneLia.LanroVex.MMForms.Generic
 			"@main.Output.BAL_MOLR_TFL"
 		}
             });
-            txtMolOutTot_var1_Property = CxvPropertyDeclaration.Register("txtMolOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolOutTot_var1_Property = CxvPropertyDeclaration.Register("txtMolOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLO_TFL"
             });
-            txtMolInTot_var1_Property = CxvPropertyDeclaration.Register("txtMolInTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolInTot_var1_Property = CxvPropertyDeclaration.Register("txtMolInTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLI_TFL"
             });
-            txtMolGenTot_var1_Property = CxvPropertyDeclaration.Register("txtMolGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolGenTot_var1_Property = CxvPropertyDeclaration.Register("txtMolGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLG_TFL"
             });
-            txtMolRelTot_var1_Property = CxvPropertyDeclaration.Register("txtMolRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolRelTot_var1_Property = CxvPropertyDeclaration.Register("txtMolRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLR_TFL"
             });
-            txtMassInNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassInNcon_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassInNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassInNcon_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_NNCI_FLW"
             });
-            txtMassOutNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassOutNcon_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassOutNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassOutNcon_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_NNCO_FLW"
             });
-            txtMassGenNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassGenNcon_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassGenNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassGenNcon_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_NNCG_FLW"
             });
-            txtMassRelNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassRelNcon_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassRelNcon_var1_Property = CxvPropertyDeclaration.Register("txtMassRelNcon_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_NNCR_FLW"
             });
             // The conventional inbound mass comes from TOT_MASS_ABS and its relative difference
             // from TOT_MASS_REL. The out and generated values use BAL_MAS*_FLW, so the row mixes
             // the two path families.
-            txtMassInConv_var1_Property = CxvPropertyDeclaration.Register("txtMassInConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassInConv_var1_Property = CxvPropertyDeclaration.Register("txtMassInConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MASS_ABS"
             });
-            txtMassOutConv_var1_Property = CxvPropertyDeclaration.Register("txtMassOutConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassOutConv_var1_Property = CxvPropertyDeclaration.Register("txtMassOutConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASO_FLW"
             });
-            txtMassGenConv_var1_Property = CxvPropertyDeclaration.Register("txtMassGenConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassGenConv_var1_Property = CxvPropertyDeclaration.Register("txtMassGenConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASG_FLW"
             });
-            txtMassRelConv_var1_Property = CxvPropertyDeclaration.Register("txtMassRelConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassRelConv_var1_Property = CxvPropertyDeclaration.Register("txtMassRelConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MASS_REL"
             });
             // The conventional mole row mixes path families the same way: TOT_MOLE_ABS and
             // TOT_MOLE_REL, alongside BAL_MOLO_FLW and BAL_MOLG_FLW.
-            txtMolInConv_var1_Property = CxvPropertyDeclaration.Register("txtMolInConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolInConv_var1_Property = CxvPropertyDeclaration.Register("txtMolInConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MOLE_ABS"
             });
-            txtMolOutConv_var1_Property = CxvPropertyDeclaration.Register("txtMolOutConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolOutConv_var1_Property = CxvPropertyDeclaration.Register("txtMolOutConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLO_FLW"
             });
-            txtMolGenConv_var1_Property = CxvPropertyDeclaration.Register("txtMolGenConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolGenConv_var1_Property = CxvPropertyDeclaration.Register("txtMolGenConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MOLG_FLW"
             });
-            txtMolRelConv_var1_Property = CxvPropertyDeclaration.Register("txtMolRelConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMolRelConv_var1_Property = CxvPropertyDeclaration.Register("txtMolRelConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MOLE_REL"
             });
-            txtEnthInTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthInTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtEnthInTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthInTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_ENTH_ABS"
             });
-            txtEnthOutTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtEnthOutTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_ENTH_OUT"
             });
-            txtEnthGenTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtEnthGenTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_ENTH_GEN"
             });
-            txtEnthRelTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtEnthRelTot_var1_Property = CxvPropertyDeclaration.Register("txtEnthRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_ENTH_REL"
             });
-            txtMassInTot_var1_Property = CxvPropertyDeclaration.Register("txtMassInTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassInTot_var1_Property = CxvPropertyDeclaration.Register("txtMassInTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASI_TFL"
             });
-            txtMassOutTot_var1_Property = CxvPropertyDeclaration.Register("txtMassOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassOutTot_var1_Property = CxvPropertyDeclaration.Register("txtMassOutTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASO_TFL"
             });
-            txtMassGenTot_var1_Property = CxvPropertyDeclaration.Register("txtMassGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassGenTot_var1_Property = CxvPropertyDeclaration.Register("txtMassGenTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASG_TFL"
             });
-            txtMassRelTot_var1_Property = CxvPropertyDeclaration.Register("txtMassRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            txtMassRelTot_var1_Property = CxvPropertyDeclaration.Register("txtMassRelTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASR_TFL"
             });
             // This is the unit for the total mass row. Its main path is BAL_MASI_TFL, which the
             // mass watches pair with BAL_MASO_TFL.
-            lbtuMassTot_var1_Property = CxvPropertyDeclaration.Register("lbtuMassTot_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuMassTot_var1_Property = CxvPropertyDeclaration.Register("lbtuMassTot_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_MASI_TFL",
                 ExtraDataPaths = 
@@ -698,7 +698,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             });
             // This is the unit for the enthalpy row. Its four paths match the ones used by
             // txtEnthInTot, txtEnthOutTot, txtEnthGenTot and txtEnthRelTot.
-            lbtuEnthTop_var1_Property = CxvPropertyDeclaration.Register("lbtuEnthTop_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuEnthTop_var1_Property = CxvPropertyDeclaration.Register("lbtuEnthTop_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_ENTH_ABS",
                 ExtraDataPaths = 
@@ -710,7 +710,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             });
             // This is the unit for the conventional mole row. No watch pairs these paths, so the
             // inbound and outbound units here are not synchronised by this class.
-            lbtuMolConv_var1_Property = CxvPropertyDeclaration.Register("lbtuMolConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuMolConv_var1_Property = CxvPropertyDeclaration.Register("lbtuMolConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MOLE_ABS",
                 ExtraDataPaths = 
@@ -722,7 +722,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             });
             // This is the unit for the conventional mass row. Like the conventional mole row, no
             // watch synchronises its units.
-            lbtuMassConv_var1_Property = CxvPropertyDeclaration.Register("lbtuMassConv_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuMassConv_var1_Property = CxvPropertyDeclaration.Register("lbtuMassConv_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.TOT_MASS_ABS",
                 ExtraDataPaths = 
@@ -734,7 +734,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             });
             // This is the unit for the non-conventional mass row. It covers the four BAL_NNC*_FLW
             // paths.
-            lbtuMassNcon_var1_Property = CxvPropertyDeclaration.Register("lbtuMassNcon_var1", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvVariableProperty
+            lbtuMassNcon_var1_Property = CxvPropertyDeclaration.Register("lbtuMassNcon_var1", typeof(MMGeneric_Balanc_ViewModel), new CxvVariableProperty
             {
                 DataPath = "@main.Output.BAL_NNCI_FLW",
                 ExtraDataPaths = 
@@ -747,7 +747,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             // The generated column's visibility is the And of two tests on the generated mole
             // total: that the value is not missing, and that it is not 0.0. The column shows when
             // both tests pass.
-            GeneratedVisible_Property = CxvPropertyDeclaration.Register("GeneratedVisible", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(new CxvLogicalProperty
+            GeneratedVisible_Property = CxvPropertyDeclaration.Register("GeneratedVisible", typeof(MMGeneric_Balanc_ViewModel), new CxvLogicalProperty
             {
                 Tests = 
         {
@@ -764,10 +764,10 @@ namespace BelneLia.LanroVex.MMForms.Generic
           }
         },
                 Operator = CxvLogicalOperator.And
-            }));
+            });
             // The extra row shows only when the non-conventional inbound mass flow is not DBNull.
             // The other three non-conventional values do not affect its visibility.
-            ExtraRowVisible_Property = CxvPropertyDeclaration.Register("ExtraRowVisible", typeof(MMGeneric_Balanc_ViewModel), (CxvPropertyBase)(object)new CxvLogicalProperty
+            ExtraRowVisible_Property = CxvPropertyDeclaration.Register("ExtraRowVisible", typeof(MMGeneric_Balanc_ViewModel), new CxvLogicalProperty
             {
                 DataPath = "@main.Output.BAL_NNCI_FLW",
                 Operator = CxvLogicalOperator.Not,

@@ -59,13 +59,13 @@ namespace BelneLia.LanroVex.MMForms.Generic
 			{
 				DataPath = "@main.Input.@_123LINES.@id.@id2"
 			});
-			CxvMultiMapProperty cxvMultiMapProperty = new CxvMultiMapProperty();
-			((Collection<CxvMultiMapVariable>)(object)cxvMultiMapProperty.Variables).Add(new CxvMultiMapVariable
+			CxvMultiMapProperty numberFormatMap = new CxvMultiMapProperty();
+			numberFormatMap.Variables.Add(new CxvMultiMapVariable
 			{
 				Name = "ogrNumFor_display",
 				DataPath = "@main.Input.@_123HIGHPREC.@id.@id2"
 			});
-			((Collection<CxvMultiMapOption>)(object)cxvMultiMapProperty.Options).Add(new CxvMultiMapOption
+			numberFormatMap.Options.Add(new CxvMultiMapOption
 			{
 				Display = "5 significant figures",
 				DisplayResourceKey = "MMGeneric_Hcur2D_TabDB_ViewModel__CxvMultiMapOption_Display_5_significant_figures",
@@ -79,7 +79,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
 					}
 				}
 			});
-			((Collection<CxvMultiMapOption>)(object)cxvMultiMapProperty.Options).Add(new CxvMultiMapOption
+			numberFormatMap.Options.Add(new CxvMultiMapOption
 			{
 				Display = "7 significant figures",
 				DisplayResourceKey = "MMGeneric_Hcur2D_TabDB_ViewModel__CxvMultiMapOption_Display_7_significant_figures",
@@ -93,14 +93,14 @@ namespace BelneLia.LanroVex.MMForms.Generic
 					}
 				}
 			});
-			ogrNumFor_MultiMap_Property = CxvPropertyDeclaration.Register("ogrNumFor_MultiMap", typeof(MMGeneric_Hcur2D_TabDB_ViewModel), cxvMultiMapProperty);
-			CxvMultiMapProperty cxvMultiMapProperty2 = new CxvMultiMapProperty();
-			((Collection<CxvMultiMapVariable>)(object)cxvMultiMapProperty2.Variables).Add(new CxvMultiMapVariable
+			ogrNumFor_MultiMap_Property = CxvPropertyDeclaration.Register("ogrNumFor_MultiMap", typeof(MMGeneric_Hcur2D_TabDB_ViewModel), numberFormatMap);
+			CxvMultiMapProperty tableWidthMap = new CxvMultiMapProperty();
+			tableWidthMap.Variables.Add(new CxvMultiMapVariable
 			{
 				Name = "ogrTableWidth_display",
 				DataPath = "@main.Input.@_123WIDE.@id.@id2"
 			});
-			((Collection<CxvMultiMapOption>)(object)cxvMultiMapProperty2.Options).Add(new CxvMultiMapOption
+			tableWidthMap.Options.Add(new CxvMultiMapOption
 			{
 				Display = "80 characters",
 				DisplayResourceKey = "MMGeneric_Hcur2D_TabDB_ViewModel__CxvMultiMapOption_Display_80_columns",
@@ -115,7 +115,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
 					}
 				}
 			});
-			((Collection<CxvMultiMapOption>)(object)cxvMultiMapProperty2.Options).Add(new CxvMultiMapOption
+			tableWidthMap.Options.Add(new CxvMultiMapOption
 			{
 				Display = "132 characters",
 				DisplayResourceKey = "MMGeneric_Hcur2D_TabDB_ViewModel__CxvMultiMapOption_Display_132_columns",
@@ -130,7 +130,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
 					}
 				}
 			});
-			ogrTableWidth_MultiMap_Property = CxvPropertyDeclaration.Register("ogrTableWidth_MultiMap", typeof(MMGeneric_Hcur2D_TabDB_ViewModel), cxvMultiMapProperty2);
+			ogrTableWidth_MultiMap_Property = CxvPropertyDeclaration.Register("ogrTableWidth_MultiMap", typeof(MMGeneric_Hcur2D_TabDB_ViewModel), tableWidthMap);
 			lbtuHeading_var1_Property = CxvPropertyDeclaration.Register("lbtuHeading_var1", typeof(MMGeneric_Hcur2D_TabDB_ViewModel), new CxvVariableProperty
 			{
 				ExposeAs = CxvVariableTypeCode.String,
@@ -174,12 +174,12 @@ namespace BelneLia.LanroVex.MMForms.Generic
 
 		protected override void OnPreviewKeyDown(KeyEventArgs e)
 		{
-			if (e.Key == Key.Tab && ((UIElement)ogrNumFor).IsKeyboardFocusWithin && ((Keyboard.Modifiers & ModifierKeys.Shift) != ModifierKeys.Shift) && ((AesControlBase)ogrTableWidth).IsMMEnabled && !(((ToggleButton)ogrTableWidth_opt0).IsChecked == true || ((ToggleButton)ogrTableWidth_opt1).IsChecked == true))
+			if (e.Key == Key.Tab && ogrNumFor.IsKeyboardFocusWithin && ((Keyboard.Modifiers & ModifierKeys.Shift) != ModifierKeys.Shift) && ogrTableWidth.IsMMEnabled && !(ogrTableWidth_opt0.IsChecked == true || ogrTableWidth_opt1.IsChecked == true))
 			{
-				((ToggleButton)ogrTableWidth_opt0).IsChecked = true;
-				if (((Control)ogrTableWidth_opt0).Template.FindName("PART_RadioButton", (FrameworkElement)(object)ogrTableWidth_opt0) is RadioButton element)
+				ogrTableWidth_opt0.IsChecked = true;
+				if (ogrTableWidth_opt0.Template.FindName("PART_RadioButton", ogrTableWidth_opt0) is RadioButton element)
 				{
-					Keyboard.Focus((IInputElement)(object)element);
+					Keyboard.Focus(element);
 				}
 				e.Handled = true;
 			}

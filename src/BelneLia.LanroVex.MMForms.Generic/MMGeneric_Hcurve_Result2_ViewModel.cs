@@ -80,10 +80,10 @@ namespace BelneLia.LanroVex.MMForms.Generic
             // registration breaks those paths unless they are renamed together.
             ROWoutp_Property = CxvPropertyDeclaration.Register("ROWoutp",
                                                                typeof(MMGeneric_Hcurve_Result2_ViewModel),
-                 (CxvPropertyBase)new CxvVariableProperty { DataPath = "@main.Output.@_123ROW.@id" });
+                 new CxvVariableProperty { DataPath = "@main.Output.@_123ROW.@id" });
             PROPoutp_Property = CxvPropertyDeclaration.Register("PROPoutp",
                                                                typeof(MMGeneric_Hcurve_Result2_ViewModel),
-               (CxvPropertyBase)new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id" });
+               new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id" });
             // Row count comes from the children of the first property node (#0) only, so every
             // property is assumed to have as many points as the first. A point beyond that count
             // in another property gets no row. UseChildId makes y the child's id rather than its
@@ -92,7 +92,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
             // therefore use the same point ids.
             grdResults_GridData_Property = CxvPropertyDeclaration.Register("grdResults_GridData",
                                                                typeof(MMGeneric_Hcurve_Result2_ViewModel),
-                 (CxvPropertyBase)new CxvVectorProperty { ItemType = typeof(grdResults_GridData_ItemTemplate), IndexBasis = (CxvIndexBasisBase)new CxvChildCountIndexBasis { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.#0", UseChildId = true, Name = "y" } });
+                 new CxvVectorProperty { ItemType = typeof(grdResults_GridData_ItemTemplate), IndexBasis = new CxvChildCountIndexBasis { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.#0", UseChildId = true, Name = "y" } });
 
             // One column per child of the property-result node, and z is the parameter each
             // column's template resolves against. Unlike the row and cell vectors, UseChildId is
@@ -100,13 +100,13 @@ namespace BelneLia.LanroVex.MMForms.Generic
             GridData_Column_Property = CxvPropertyDeclaration.Register(
                 "GridData_Column",
                 typeof(MMGeneric_Hcurve_Result2_ViewModel),
-               (CxvPropertyBase)new CxvVectorProperty { IndexBasis = (CxvIndexBasisBase)new CxvChildCountIndexBasis { Name = "z", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = false }, ItemType = typeof(GridData_Column_VM) }
+               new CxvVectorProperty { IndexBasis = new CxvChildCountIndexBasis { Name = "z", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = false }, ItemType = typeof(GridData_Column_VM) }
                 );
 
             // Rows in this grid shape are counted two levels below the property-result node, not
             // from #0 alone as in grdResults_GridData. y is again the child id, and
             // GridData_Row_VM.status uses it to look up the point's status.
-            GridData_Row_Property = CxvPropertyDeclaration.Register("GridData_Row", typeof(MMGeneric_Hcurve_Result2_ViewModel), (CxvPropertyBase)new CxvVectorProperty { IndexBasis = (CxvIndexBasisBase)new CxvSecondLevelChildCountIndexBasis { Name = "y", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true }, ItemType = typeof(GridData_Row_VM) });
+            GridData_Row_Property = CxvPropertyDeclaration.Register("GridData_Row", typeof(MMGeneric_Hcurve_Result2_ViewModel), new CxvVectorProperty { IndexBasis = new CxvSecondLevelChildCountIndexBasis { Name = "y", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true }, ItemType = typeof(GridData_Row_VM) });
 
         }
 
@@ -151,12 +151,12 @@ namespace BelneLia.LanroVex.MMForms.Generic
             {
                 // Raw status code of point y, exposed as a string. cboRowstat_MultiMap reads the
                 // same path.
-                txtNumber_var1_Property = CxvPropertyDeclaration.Register("txtNumber_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), (CxvPropertyBase)new CxvVariableProperty { ExposeAs = CxvVariableTypeCode.String, DataPath = "@ROWoutp.@y" });
+                txtNumber_var1_Property = CxvPropertyDeclaration.Register("txtNumber_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), new CxvVariableProperty { ExposeAs = CxvVariableTypeCode.String, DataPath = "@ROWoutp.@y" });
                 // Maps raw status codes to localized labels: "0" OK, "1" Error, "2" Dew Pt., "3"
                 // Bubble Pt. GridData_Row_VM.status repeats this table with the same resource
                 // keys, option values and codes. A new status must be added to both, or the two
                 // grid shapes will show different labels for the same point.
-                cboRowstat_MultiMap_Property = CxvPropertyDeclaration.Register("cboRowstat_MultiMap", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), (CxvPropertyBase)new CxvMultiMapProperty { Variables = { new CxvMultiMapVariable
+                cboRowstat_MultiMap_Property = CxvPropertyDeclaration.Register("cboRowstat_MultiMap", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), new CxvMultiMapProperty { Variables = { new CxvMultiMapVariable
                                                                                                                                                                                                       {
                                                                                                                                                                                                           Name = "cboRowstat_var1",
                                                                                                                                                                                                           DataPath = "@ROWoutp.@y"
@@ -210,7 +210,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 // One cell per property. x is the property child's id, so the cell for property x
                 // at point y reads "@PROPoutp.@x.@y". The row's y comes from grdResults_GridData's
                 // index basis.
-                inner_Property = CxvPropertyDeclaration.Register("inner", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), (CxvPropertyBase)new CxvVectorProperty { IndexBasis = (CxvIndexBasisBase)new CxvChildCountIndexBasis { DataPath = "@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true, Name = "x" }, ItemType = typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate) });
+                inner_Property = CxvPropertyDeclaration.Register("inner", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate), new CxvVectorProperty { IndexBasis = new CxvChildCountIndexBasis { DataPath = "@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true, Name = "x" }, ItemType = typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate) });
             }
         }
 
@@ -219,13 +219,13 @@ namespace BelneLia.LanroVex.MMForms.Generic
             /// <summary>
             /// Holds the property id x itself, not a value looked up from output.
             /// </summary>
-            public static readonly CxvPropertyDeclaration cboUnits_var1_Property = CxvPropertyDeclaration.Register("cboUnits_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate), (CxvPropertyBase)new CxvParameterProperty { Parameter = "x" });
+            public static readonly CxvPropertyDeclaration cboUnits_var1_Property = CxvPropertyDeclaration.Register("cboUnits_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate), new CxvParameterProperty { Parameter = "x" });
             /// <summary>
             /// Value of property x at point y. Properties are the children of the property-result
             /// node and points sit beneath each property, so the segments must stay in
             /// property-then-point order.
             /// </summary>
-            public static readonly CxvPropertyDeclaration MMTextBox2_var1_Property = CxvPropertyDeclaration.Register("MMTextBox2_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate), (CxvPropertyBase)new CxvVariableProperty { DataPath = "@PROPoutp.@x.@y" });
+            public static readonly CxvPropertyDeclaration MMTextBox2_var1_Property = CxvPropertyDeclaration.Register("MMTextBox2_var1", typeof(MMGeneric_Hcurve_Result2_ViewModel.grdResults_GridData_ItemTemplate_inner_ItemTemplate), new CxvVariableProperty { DataPath = "@PROPoutp.@x.@y" });
             public object cboUnits_var1
             {
                 get
@@ -252,16 +252,16 @@ namespace BelneLia.LanroVex.MMForms.Generic
             /// Local parameter, so each column instance keeps its own z from GridData_Column's
             /// index basis.
             /// </summary>
-            public static CxvPropertyDeclaration z_Property = CxvPropertyDeclaration.Register("z", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), (CxvPropertyBase)new CxvParameterProperty { IsLocal = true });
+            public static CxvPropertyDeclaration z_Property = CxvPropertyDeclaration.Register("z", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), new CxvParameterProperty { IsLocal = true });
             /// <summary>
             /// Property code at position z, exposed as a string. LabelConverter turns codes such as
             /// "TEMP" or "VAPOR MOLEFLOW X" into localized headings.
             /// </summary>
-            public static CxvPropertyDeclaration indexLabel_Property = CxvPropertyDeclaration.Register("indexLabel", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), (CxvPropertyBase)new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.@z", ExposeAs = CxvVariableTypeCode.String });
+            public static CxvPropertyDeclaration indexLabel_Property = CxvPropertyDeclaration.Register("indexLabel", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.@z", ExposeAs = CxvVariableTypeCode.String });
             /// <summary>
             /// The unit is read from child "1" of the same property node that supplies the code.
             /// </summary>
-            public static CxvPropertyDeclaration Uom_Property = CxvPropertyDeclaration.Register("Uom", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), (CxvPropertyBase)new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.@z.1" });
+            public static CxvPropertyDeclaration Uom_Property = CxvPropertyDeclaration.Register("Uom", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Column_VM), new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.@z.1" });
             public object z
             {
                 get
@@ -333,15 +333,15 @@ namespace BelneLia.LanroVex.MMForms.Generic
             {
                 // Local to each row, so every row keeps its own point id from GridData_Row's index
                 // basis.
-                y_Property = CxvPropertyDeclaration.Register("y", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), (CxvPropertyBase)new CxvParameterProperty { IsLocal = true });
+                y_Property = CxvPropertyDeclaration.Register("y", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), new CxvParameterProperty { IsLocal = true });
 
                 // The row label is the point id y itself and cannot be edited.
-                indexLabel_Property = CxvPropertyDeclaration.Register("indexLabel", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), (CxvPropertyBase)new CxvParameterProperty { Parameter = "y", IsReadOnly = true });
+                indexLabel_Property = CxvPropertyDeclaration.Register("indexLabel", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), new CxvParameterProperty { Parameter = "y", IsReadOnly = true });
 
                 // This is the same code-to-label table as cboRowstat_MultiMap. It reads the ROW
                 // node by absolute path with the row's y, instead of going through @ROWoutp. Keep
                 // both tables in step.
-                status_Property = CxvPropertyDeclaration.Register("status", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), (CxvPropertyBase)new CxvMultiMapProperty { Variables = { new CxvMultiMapVariable
+                status_Property = CxvPropertyDeclaration.Register("status", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), new CxvMultiMapProperty { Variables = { new CxvMultiMapVariable
                                                                                                                                                                                                {
                                                                                                                                                                                                    Name = "cboRowstat_var1",
                                                                                                                                                                                                    DataPath = @"@main.Output.@_123ROW.@id.@y"
@@ -382,7 +382,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 // Uses the same node and child count as GridData_Column, so each row has exactly
                 // one cell per column, in column order. x is the property child's id, which
                 // CellValue uses as its first segment.
-                GridData_Inner_Property = CxvPropertyDeclaration.Register("GridData_Inner", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), (CxvPropertyBase)new CxvVectorProperty { IndexBasis = (CxvIndexBasisBase)new CxvChildCountIndexBasis { Name = "x", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true }, ItemType = typeof(GridData_Inner_VM) });
+                GridData_Inner_Property = CxvPropertyDeclaration.Register("GridData_Inner", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM), new CxvVectorProperty { IndexBasis = new CxvChildCountIndexBasis { Name = "x", DataPath = @"@main.Output.Prop Data.@_123PropRes.@id", UseChildId = true }, ItemType = typeof(GridData_Inner_VM) });
             }
 
 
@@ -391,13 +391,13 @@ namespace BelneLia.LanroVex.MMForms.Generic
             /// </summary>
             public class GridData_Inner_VM : BelneLia.LanroVex.MMControls.MMViewModel
             {
-                public static CxvPropertyDeclaration x_Propertx = CxvPropertyDeclaration.Register("x", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM.GridData_Inner_VM), (CxvPropertyBase)new CxvParameterProperty { IsLocal = true });
+                public static CxvPropertyDeclaration x_Propertx = CxvPropertyDeclaration.Register("x", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM.GridData_Inner_VM), new CxvParameterProperty { IsLocal = true });
                 /// <summary>
                 /// Segment order is property x first, then point y, the same order as
                 /// MMTextBox2_var1. y is not declared in this class; the path takes it from the
                 /// enclosing row.
                 /// </summary>
-                public static CxvPropertyDeclaration CellValue_Property = CxvPropertyDeclaration.Register("CellValue", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM.GridData_Inner_VM), (CxvPropertyBase)new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.\"@x\".\"@y\"" });
+                public static CxvPropertyDeclaration CellValue_Property = CxvPropertyDeclaration.Register("CellValue", typeof(MMGeneric_Hcurve_Result2_ViewModel.GridData_Row_VM.GridData_Inner_VM), new CxvVariableProperty { DataPath = "@main.Output.Prop Data.@_123PropRes.@id.\"@x\".\"@y\"" });
                 public object x
                 {
                     get

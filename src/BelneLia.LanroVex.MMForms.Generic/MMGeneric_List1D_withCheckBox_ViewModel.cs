@@ -688,12 +688,12 @@ namespace BelneLia.LanroVex.MMForms.Generic
 
                 // "y" is empty when no row is bound. In that case the row-specific refresh is
                 // skipped.
-                var rowIndex = CxsConverter.ValueToString(ResolveParameter("y"));
-                if (!String.IsNullOrEmpty(rowIndex))
+                var childId = CxsConverter.ValueToString(ResolveParameter("y"));
+                if (!String.IsNullOrEmpty(childId))
                 {
                     // The row's checkbox parameter is re-synced from the node status on each
                     // update, and chkActive_var1 is raised so the grid repaints it.
-                    ResolveUpdateParameter("p_Active." + rowIndex, IsBlockActive);
+                    ResolveUpdateParameter("p_Active." + childId, IsBlockActive);
                     OnPropertyChanged("chkActive_var1");
                 }
 

@@ -107,9 +107,6 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 	private void cmdAdd_CommandExecute(Object parameter)
 	{
 		// >>>> USER CODE BLOCK: cmdAdd_CommandExecute_1483714833_1483714835
-		ShowAddChildDialogEventArgs tmpArgs =  new ShowAddChildDialogEventArgs();
-		tmpArgs.ParentPath = CxsConverter.ValueToString( this.ResolveParameter("main"));
-		
 		string parentPath = CxsConverter.ValueToString(this.ResolveParameter("main"));
 		string newChildId;
 		
@@ -253,13 +250,13 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 		}
 		
 		var parentPath =CxsConverter.ValueToString(this.ResolveParameter("main"));
-		string newCollectionID = "";
+		string childId = "";
 		foreach (var str in GetSelectedIds())
 		{
-		    newCollectionID = str;
+		    childId = str;
 		    // The dialog receives the current id by ref. The value it passes back is not used
 		    // afterwards.
-		    this.ShowRenameChildDialog(parentPath, ref newCollectionID);
+		    this.ShowRenameChildDialog(parentPath, ref childId);
 		}
 		// <<<< USER CODE BLOCK: cmdRename_CommandExecute_1483714833_1483714835
 	}
@@ -290,13 +287,13 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 	{
 		// >>>> USER CODE BLOCK: cmdHide_CommandExecute_1483714833_1483714835
 		
-		Collection<string> collectionToDelete = new Collection<string>();
+		Collection<string> idsToHide = new Collection<string>();
 		foreach (var selectedId in GetSelectedIds())
 		{
-			collectionToDelete.Add(selectedId);
+			idsToHide.Add(selectedId);
 		}
 		string parentPath = CxsConverter.ValueToString(this.ResolveParameter("main"));
-		this.HideNodeChildren(parentPath, collectionToDelete);
+		this.HideNodeChildren(parentPath, idsToHide);
 		
 		// <<<< USER CODE BLOCK: cmdHide_CommandExecute_1483714833_1483714835
 	}
@@ -397,8 +394,8 @@ public class MMGeneric_Sub2_ViewModel : MMTabPageViewModel
 			// SelectedRowIndexes holds positions in the grid list, so each index must be in range
 			// of grdChild_GridData at the moment the ids are read. Each item's id is its displayed
 			// name.
-			var dummy = srcCollection[index] as grdChild_GridData_ItemTemplate;
-			string id = dummy.GetId();
+			var row = srcCollection[index] as grdChild_GridData_ItemTemplate;
+			string id = row.GetId();
 			yield return id;
 		}
 	}

@@ -193,22 +193,18 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// </summary>
         private void cmdAdd_CommandExecute(object parameter)
         {
-            // Only the string parent path is passed to the dialog; this args object is filled but
-            // not used further here.
-            var args = new MMControls.CompositeEvents.ShowAddChildDialogEventArgs();
-            args.ParentPath = CxsConverter.ValueToString(ResolveParameter("main"));
             string parentPath = CxsConverter.ValueToString(ResolveParameter("main"));
-            //path given by the add dialog
-            string addDialogPath = null;
+            //id given by the add dialog
+            string newChildId = null;
             // The navigation runs only when the dialog returns true; cancel or a null result
             // leaves the browser where it is.
-            var dialogResult = ShowAddChildDialog(parentPath, out addDialogPath, false);
+            var dialogResult = ShowAddChildDialog(parentPath, out newChildId, false);
             if (dialogResult.HasValue && dialogResult.Value == true)
             {
                 //For a new section in the subobject view, the browser should be expanded till TPSARs, after that, 
                 //all objects except TPSAR should be collapsed. By this way, the new created TPSAR is always in 
                 //the same location in the browser.
-                string path = ".!" + addDialogPath;
+                string path = ".!" + newChildId;
                 GoToNodeEx(path);
             }
         }
@@ -640,7 +636,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
         {
             // Only the first selected id is opened on double-click; with no selection, nothing
             // happens.
-            var enumerator = (this.GetSelectedIds() as IEnumerable<string>).GetEnumerator();
+            var enumerator = this.GetSelectedIds().GetEnumerator();
             if (enumerator.MoveNext())
             {
                 var path = ".!" + enumerator.Current;
@@ -919,15 +915,15 @@ namespace BelneLia.LanroVex.MMForms.Generic
             }
             SelectedRowIndexes.Clear();
             var allChildInfo = this.grdChild_GridData;
-            for (int rowId = 0; rowId < allChildInfo.Count; rowId++)
+            for (int rowIndex = 0; rowIndex < allChildInfo.Count; rowIndex++)
             {
-                var curElementInfo = (allChildInfo[rowId] as grdChild_GridData_ItemTemplate);
+                var curElementInfo = (allChildInfo[rowIndex] as grdChild_GridData_ItemTemplate);
                 var curElementId = curElementInfo.GetId();
                 // Ids are compared ignoring case, and only the first match is selected; if none
                 // matches, the selection is left empty while the count stays 1.
                 if (string.Compare(itemId, curElementId, true) == 0)
                 {
-                    SelectedRowIndexes.Add(rowId);
+                    SelectedRowIndexes.Add(rowIndex);
                     break;
                 }
             }

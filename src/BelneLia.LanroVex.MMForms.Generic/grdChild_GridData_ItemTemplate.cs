@@ -79,8 +79,8 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 {
                     // Every non-alphanumeric character becomes "_" and the result is lowercased,
                     // e.g. "rectype_streams_MATERIAL" gives "rectype_streams_material".
-                    string resrString = Regex.Replace(key, @"[^a-zA-Z0-9]", "_").ToLower();
-                    returnValue = ApwnRecTypeResource.ResourceManager.GetObject(resrString, ApwnRecTypeResource.Culture) as string;
+                    string resourceKey = Regex.Replace(key, @"[^a-zA-Z0-9]", "_").ToLower();
+                    returnValue = ApwnRecTypeResource.ResourceManager.GetObject(resourceKey, ApwnRecTypeResource.Culture) as string;
                 }
 
                 // A missing resource gives null or empty, and the raw value is used instead.
