@@ -23,8 +23,6 @@ namespace BelneLia.LanroVex.MMForms.Generic
     [ProgId("MMGeneric.MMGeneric_Results_Status")]
     public partial class MMGeneric_Results_Status : MMTabPage
     {
-        private string tempPath = string.Empty;
-
         public MMGeneric_Results_Status()
         {
             ViewModelType = typeof(MMGeneric_Results_Status_ViewModel);

@@ -134,8 +134,8 @@ namespace BelneLia.LanroVex.MMForms.Generic
             String name = parameter as String;
             if (!String.IsNullOrEmpty(name))
             {
-                String list = this.ExpandDataPath("@main"); ;
-                base.DeleteChildren(list, new Collection<string> { name });
+                String parentPath = this.ExpandDataPath("@main");
+                base.DeleteChildren(parentPath, new Collection<string> { name });
             }
         }
         #endregion
@@ -186,7 +186,6 @@ namespace BelneLia.LanroVex.MMForms.Generic
             // Get the Title, Description, Variables for that child
             // Bring up the add dialog
             // Place selected title, description, and variables into the items
-            int childCount = CxsConverter.ValueToInt32(this.ExpandDataPathAndGet("@main", "child_count")).GetValueOrDefault();
 
             {
                 // Notifications stay off while the new child is renamed and filled in, so the
@@ -206,10 +205,9 @@ namespace BelneLia.LanroVex.MMForms.Generic
                     grdChild_GridData_ItemTemplate item = gridData[SelectedRowIndexes[0]] as grdChild_GridData_ItemTemplate;
                     if (item != null)
                     {
-                        string i = item.GetId();
-                        string t = item.GetTitle();
-                        string v = item.GetVariables();
-                        string d = item.GetDescription();
+                        string title = item.GetTitle();
+                        string variables = item.GetVariables();
+                        string description = item.GetDescription();
                         string type = item.GetPlotType();
                         string xml = item.GetXMLString();
 
@@ -228,9 +226,9 @@ namespace BelneLia.LanroVex.MMForms.Generic
                         // The dialog's new child is renamed first, so the later paths below
                         // address it by the new name rather than by newId.
                         this.ExpandDataPathAndSet(String.Format("@main.{0}", newId), "id", name);
-                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.TITLE", name), "value", t);
-                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.PLOTVARS", name), "value", v);
-                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.DESCRIPTION", name), "value", d);
+                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.TITLE", name), "value", title);
+                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.PLOTVARS", name), "value", variables);
+                        this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.DESCRIPTION", name), "value", description);
                         this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.TYPE", name), "value", type);
                         this.ExpandDataPathAndSet(String.Format("@main.{0}.Input.PLOTXML", name), "value", xml);
                     }

@@ -32,7 +32,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
         /// Block types, in lower case, for which the reaction checkbox is shown; the lookup lowers
         /// the block type first, so entries must stay lower case to match.
         /// </summary>
-        List<string> _blockType = new List<string>() { "batchop", "rbatch", "rcstr", "rplug" };
+        List<string> _reactionBlockTypes = new List<string>() { "batchop", "rbatch", "rcstr", "rplug" };
 
         /// <summary>
         /// Checked writes "NEWPAGE", unchecked writes "NONEWPAGE" to the same input path; the other
@@ -432,7 +432,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
         {
             String blockType = CxsConverter.ValueToString(ExpandDataPathAndGet("@main", "type"));
             // The null check guards the ToLower call when the block has no type value.
-            if (blockType != null && _blockType.Contains(blockType.ToLower()))
+            if (blockType != null && _reactionBlockTypes.Contains(blockType.ToLower()))
             {
                 chkReactionVisibility = Visibility.Visible;
             }

@@ -394,9 +394,9 @@ namespace BelneLia.LanroVex.MMForms.Generic
 			}
 			// If "_VfracIncl" does not convert to an integer, "dummy2" is left unchanged. With the
 			// default of 1 it becomes 3.
-			Nullable<Int32>	vfraction	=	CxsConverter.ValueToInt32 (ResolveParameter ("_VfracIncl"));
-			if (vfraction != null) {
-				ResolveUpdateParameter ("dummy2", vfraction.Value + 2);
+			Nullable<Int32>	vfracIncl	=	CxsConverter.ValueToInt32 (ResolveParameter ("_VfracIncl"));
+			if (vfracIncl != null) {
+				ResolveUpdateParameter ("dummy2", vfracIncl.Value + 2);
 			}
 			// The independent variable is read back from the input tree, not from the "_123Indvar"
 			// parameter. So a choice the user has just made in ogrIndepVar_MultiMap decides the

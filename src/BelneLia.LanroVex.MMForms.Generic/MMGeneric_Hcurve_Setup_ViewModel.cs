@@ -204,10 +204,10 @@ namespace BelneLia.LanroVex.MMForms.Generic
             }
             // A missing or non-numeric _VfracIncl leaves dummy2 unchanged. Otherwise dummy2 is the
             // flag plus two, so the default "1" gives 3 and "0" gives 2.
-            int? k = CxsConverter.ValueToInt32((ResolveParameter("_VfracIncl")));
-            if( k != null)
+            int? vfracIncl = CxsConverter.ValueToInt32((ResolveParameter("_VfracIncl")));
+            if( vfracIncl != null)
             {
-               ResolveUpdateParameter("dummy2", k + 2);
+               ResolveUpdateParameter("dummy2", vfracIncl + 2);
             }
             // This reads the stored independent-variable code straight from the data node, so it
             // matches the multimap values DUTY, TEMP and VFRAC. Any other value, including null or

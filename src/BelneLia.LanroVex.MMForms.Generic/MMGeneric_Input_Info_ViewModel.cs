@@ -379,7 +379,7 @@ namespace BelneLia.LanroVex.MMForms.Generic
                     _watch = CreateCxsWatch();
                     _watch.AddWatch(ExpandDataPath("@main.Input.UTILITY_TYPE"), "value");
                     // Values is read once here before the handler is attached.
-                    var val = _watch.Values;
+                    _ = _watch.Values;
                     _watch.ValuesChanged += _watch_ValuesChanged;
 
                 }

@@ -180,30 +180,30 @@ namespace BelneLia.LanroVex.MMForms.Generic
                 // read.
                 if (string.IsNullOrEmpty(_recType))
                 {
-                    string localdata = this.ExpandDataPath("@main");
-                    localdata = localdata.Replace("Top.appModelV8.", string.Empty);
-                    if (localdata.StartsWith("Reactions.Reactions"))
+                    string relativePath = this.ExpandDataPath("@main");
+                    relativePath = relativePath.Replace("Top.appModelV8.", string.Empty);
+                    if (relativePath.StartsWith("Reactions.Reactions"))
                     {
                         _recType = "reactions";
                     }
-                    else if (localdata.StartsWith("Model Analysis Tools"))
+                    else if (relativePath.StartsWith("Model Analysis Tools"))
                     {
                         // Data-Set must be tested before the broader Model Analysis Tools branch,
                         // or data sets would be labelled model_analysis.
-                        if (localdata.StartsWith("Model Analysis Tools.Data-Fit.Data-Set"))
+                        if (relativePath.StartsWith("Model Analysis Tools.Data-Fit.Data-Set"))
                             _recType = "data_set";
                         else
                             _recType = "model_analysis";
                     }
-                    else if (localdata.StartsWith("Properties.Analysis"))
+                    else if (relativePath.StartsWith("Properties.Analysis"))
                     {
                         _recType = "analysis";
                     }
-                    else if (localdata.StartsWith("Convergence.Convergence"))
+                    else if (relativePath.StartsWith("Convergence.Convergence"))
                     {
                         _recType = "convergence";
                     }
-                    else if (localdata.StartsWith("Properties.Data"))
+                    else if (relativePath.StartsWith("Properties.Data"))
                     {
                         _recType = "data";
                     }

@@ -184,16 +184,16 @@ namespace BelneLia.LanroVex.MMForms.Generic
             {
                 if (String.IsNullOrEmpty(_recType))
                 {
-                    string fullPath = this.ExpandDataPath("@main").Replace("Top.appModelV8.", String.Empty);
-                    if (fullPath.StartsWith("Reactions.Reactions"))
+                    string relativePath = this.ExpandDataPath("@main").Replace("Top.appModelV8.", String.Empty);
+                    if (relativePath.StartsWith("Reactions.Reactions"))
                     {
                         _recType = "reactions";
                     }
-                    else if (fullPath.StartsWith("Model Analysis Tools"))
+                    else if (relativePath.StartsWith("Model Analysis Tools"))
                     {
                         // The Data-Fit data-set check must come before the general
                         // "model_analysis" case, which would otherwise catch it.
-                        if (fullPath.StartsWith("Model Analysis Tools.Data-Fit.Data-Set"))
+                        if (relativePath.StartsWith("Model Analysis Tools.Data-Fit.Data-Set"))
                         {
                             _recType = "data_set";
                         }
@@ -202,15 +202,15 @@ namespace BelneLia.LanroVex.MMForms.Generic
                             _recType = "model_analysis";
                         }
                     }
-                    else if (fullPath.StartsWith("Properties.Analysis"))
+                    else if (relativePath.StartsWith("Properties.Analysis"))
                     {
                         _recType = "analysis";
                     }
-                    else if (fullPath.StartsWith("Convergence.Convergence"))
+                    else if (relativePath.StartsWith("Convergence.Convergence"))
                     {
                         _recType = "convergence";
                     }
-                    else if (fullPath.StartsWith("Properties.Data"))
+                    else if (relativePath.StartsWith("Properties.Data"))
                     {
                         _recType = "data";
                     }
