@@ -237,9 +237,9 @@ namespace HybridModels.Tests
                          Read(curve, "StageNum_Visible.Value", "InletStream_Visible.Value", "ColNum_Visible.Value", "ColNum1_Visible.Value",
                               "ColNum2_Visible.Value", "InterStream_Visible.Value", "VfracIncl_Visible.Value"));
 
-            MMGeneric_Hcur2D_Setup_ViewModel twoD = Page<MMGeneric_Hcur2D_Setup_ViewModel>("id2", "A", "_VfracIncl", "0");
+            MMGeneric_Hcur2D_Setup_ViewModel curve2D = Page<MMGeneric_Hcur2D_Setup_ViewModel>("id2", "A", "_VfracIncl", "0");
             Assert.Equal(new object[] { false, false, false, true, false, false, false },
-                         Read(twoD, "lbtuStageNum_var1.IsVisible", "cboInletstream_var1.IsVisible", "lbtuColNum1_var1.IsVisible", "lbtuColNum2_var1.IsVisible",
+                         Read(curve2D, "lbtuStageNum_var1.IsVisible", "cboInletstream_var1.IsVisible", "lbtuColNum1_var1.IsVisible", "lbtuColNum2_var1.IsVisible",
                               "lbtuInterStream_var1.IsVisible", "grdList_GridData.IsVisible", "VfracIncl_Visible.Value"));
         }
 

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace HybridModels.Tests
 {
-    //The Generic results, balance and list pages (002) through their own view models on the host
+    //The Generic results, balance and list pages through their own view models on the host
     //stand-in, as the forms host joins them. MMGeneric_Subobj_ViewModel holds WPF Visibility values,
     //so it cannot be created under Mono and has no test here.
     public class GenericListPagesTests

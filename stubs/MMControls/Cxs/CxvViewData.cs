@@ -358,7 +358,7 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
         {
         }
 
-        private CxvBooleanProperty Boolean
+        private CxvBooleanProperty BooleanProperty
         {
             get { return (CxvBooleanProperty)Property; }
         }
@@ -367,29 +367,29 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
         {
             get
             {
-                string stored = CxsConverter.ValueToString(Owner.ExpandDataPathAndGet(Boolean.DataPath, "value"));
-                if (stored != null && stored == Boolean.TrueValue)
+                string stored = CxsConverter.ValueToString(Owner.ExpandDataPathAndGet(BooleanProperty.DataPath, "value"));
+                if (stored != null && stored == BooleanProperty.TrueValue)
                 {
                     return true;
                 }
-                if (stored != null && stored == Boolean.FalseValue)
+                if (stored != null && stored == BooleanProperty.FalseValue)
                 {
                     return false;
                 }
-                return Boolean.DefaultValue;
+                return BooleanProperty.DefaultValue;
             }
             set
             {
                 if (value.HasValue)
                 {
-                    Owner.ExpandDataPathAndSet(Boolean.DataPath, "value", value.Value ? Boolean.TrueValue : Boolean.FalseValue);
+                    Owner.ExpandDataPathAndSet(BooleanProperty.DataPath, "value", value.Value ? BooleanProperty.TrueValue : BooleanProperty.FalseValue);
                 }
             }
         }
 
         internal override void OnDataChanged(CxsDataChangedEventArgs change)
         {
-            if (change.Attribute == "value" && IsAt(Boolean.DataPath, change))
+            if (change.Attribute == "value" && IsAt(BooleanProperty.DataPath, change))
             {
                 Changed("Value");
             }
@@ -517,16 +517,13 @@ namespace BelneLia.BravilioCxs.CxsViewModel.ViewData
     /// </summary>
     public class CxvVectorPropertyData : ObservableCollection<MMViewModel>
     {
-        internal CxvVectorPropertyData(MMViewModel owner, CxvPropertyDeclaration declaration, CxvVectorProperty property)
+        internal CxvVectorPropertyData(MMViewModel owner, CxvVectorProperty property)
         {
             Owner = owner;
-            Declaration = declaration;
             Vector = property;
         }
 
         internal MMViewModel Owner { get; private set; }
-
-        internal CxvPropertyDeclaration Declaration { get; private set; }
 
         internal CxvVectorProperty Vector { get; private set; }
 

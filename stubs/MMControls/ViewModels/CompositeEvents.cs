@@ -17,14 +17,6 @@ namespace BelneLia.LanroVex.MMControls.CompositeEvents
     }
 
     /// <summary>
-    /// The request for the host's add-child dialog.
-    /// </summary>
-    public class ShowAddChildDialogEventArgs : EventArgs
-    {
-        public string ParentPath { get; set; }
-    }
-
-    /// <summary>
     /// Asks for (IsSet false, the answer comes back in Value) or sets the units set chosen
     /// locally for the node at Path.
     /// </summary>

@@ -195,7 +195,7 @@ namespace BelneLia.LanroVex.MMControls
             }
         }
 
-        private static string Child(string parentPath, string id)
+        private static string ChildPath(string parentPath, string id)
         {
             return parentPath + "." + CxsDataTree.Quote(id);
         }
@@ -211,7 +211,7 @@ namespace BelneLia.LanroVex.MMControls
                 newId = answer.Text(0);
                 newName = answer.Text(1);
                 // A new record holds its name as its value.
-                _data.SetValue(Child(parentPath, newId), newId);
+                _data.SetValue(ChildPath(parentPath, newId), newId);
             }
             return answer.Result;
         }
@@ -222,7 +222,7 @@ namespace BelneLia.LanroVex.MMControls
             MMDialogAnswer answer = NextAnswer();
             if (answer.Result == true)
             {
-                _data.Set(Child(parentPath, id), "id", answer.Text(0));
+                _data.Set(ChildPath(parentPath, id), "id", answer.Text(0));
                 id = answer.Text(0);
             }
             return answer.Result;
@@ -251,7 +251,7 @@ namespace BelneLia.LanroVex.MMControls
             Record("DeleteChildren", new[] { parentPath }.Concat(ids).ToArray());
             foreach (string id in ids)
             {
-                _data.Remove(Child(parentPath, id));
+                _data.Remove(ChildPath(parentPath, id));
             }
         }
 
@@ -260,7 +260,7 @@ namespace BelneLia.LanroVex.MMControls
             Record("ClearChildren", new[] { parentPath }.Concat(ids).ToArray());
             foreach (string id in ids)
             {
-                CxsNode child = _data.Find(Child(parentPath, id));
+                CxsNode child = _data.Find(ChildPath(parentPath, id));
                 if (child != null)
                 {
                     foreach (CxsNode grandChild in child.Children.ToList())
@@ -276,9 +276,9 @@ namespace BelneLia.LanroVex.MMControls
             Record("HideNodeChildren", new[] { parentPath }.Concat(ids).ToArray());
             foreach (string id in ids)
             {
-                if (_data.Find(Child(parentPath, id)) != null)
+                if (_data.Find(ChildPath(parentPath, id)) != null)
                 {
-                    _data.Set(Child(parentPath, id), "hidden", true);
+                    _data.Set(ChildPath(parentPath, id), "hidden", true);
                 }
             }
         }
@@ -355,7 +355,7 @@ namespace BelneLia.LanroVex.MMControls
             List<CxsNode> copies = new List<CxsNode>();
             foreach (string id in ids)
             {
-                CxsNode child = _data.Find(Child(parentPath, id));
+                CxsNode child = _data.Find(ChildPath(parentPath, id));
                 if (child != null)
                 {
                     copies.Add(_data.Copy(child));

@@ -71,14 +71,12 @@ namespace BelneLia.LanroVex.MMControls
         /// </summary>
         public bool? ShowAddChildDialog(string parentPath, out string newId)
         {
-            string newName;
-            return Host.ShowAddChildDialog(parentPath, out newId, out newName);
+            return Host.ShowAddChildDialog(parentPath, out newId, out _);
         }
 
         public bool? ShowAddChildDialog(string parentPath, out string newId, bool selectType)
         {
-            string newName;
-            return Host.ShowAddChildDialog(parentPath, out newId, out newName);
+            return Host.ShowAddChildDialog(parentPath, out newId, out _);
         }
 
         public void DeleteChildren(string parentPath, Collection<string> ids, bool confirm = false)

@@ -117,7 +117,7 @@ namespace BelneLia.LanroVex.MMControls
                 CxvVectorProperty vector = declaration.Property as CxvVectorProperty;
                 if (vector != null)
                 {
-                    VectorData(declaration, vector).Sync(true);
+                    VectorData(vector).Sync(true);
                 }
                 else
                 {
@@ -188,7 +188,7 @@ namespace BelneLia.LanroVex.MMControls
             CxvVectorProperty vector = property as CxvVectorProperty;
             if (vector != null)
             {
-                CxvVectorPropertyData rows = VectorData(declaration, vector);
+                CxvVectorPropertyData rows = VectorData(vector);
                 rows.Sync(false);
                 return rows;
             }
@@ -234,12 +234,12 @@ namespace BelneLia.LanroVex.MMControls
             return new CxvConditionPropertyData(this, declaration, property);
         }
 
-        private CxvVectorPropertyData VectorData(CxvPropertyDeclaration declaration, CxvVectorProperty vector)
+        private CxvVectorPropertyData VectorData(CxvVectorProperty vector)
         {
             object data;
             if (!_data.TryGetValue(vector, out data))
             {
-                data = new CxvVectorPropertyData(this, declaration, vector);
+                data = new CxvVectorPropertyData(this, vector);
                 _data[vector] = data;
             }
             return (CxvVectorPropertyData)data;

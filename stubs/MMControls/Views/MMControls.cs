@@ -323,16 +323,16 @@ namespace BelneLia.LanroVex.MMControls
             foreach (PropertyInfo member in rows.Vector.ItemType.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 // The declared data are typed object; a collection is no cell value.
-                bool data = member.PropertyType == typeof(object);
-                if (!data && member.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(member.PropertyType))
+                bool isData = member.PropertyType == typeof(object);
+                if (!isData && member.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(member.PropertyType))
                 {
                     continue;
                 }
                 Columns.Add(new DataGridTextColumn
                 {
                     Header = member.Name,
-                    Binding = new Binding(data ? member.Name + ".Value" : member.Name),
-                    IsReadOnly = !data && !member.CanWrite
+                    Binding = new Binding(isData ? member.Name + ".Value" : member.Name),
+                    IsReadOnly = !isData && !member.CanWrite
                 });
             }
         }

@@ -227,8 +227,8 @@ namespace BelneLia.LanroVex.MMControls
             if (member != null)
             {
                 // A label whose member is text shows it.
-                bool text = control is Label && Property(viewModel, member).PropertyType == typeof(string);
-                control.SetBinding(text ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
+                bool showsText = control is Label && Property(viewModel, member).PropertyType == typeof(string);
+                control.SetBinding(showsText ? ContentControl.ContentProperty : FrameworkElement.DataContextProperty, new Binding(member) { Source = viewModel });
                 Follow(control, viewModel.ResolveViewPropertyPath(member), viewModel, member);
             }
         }
