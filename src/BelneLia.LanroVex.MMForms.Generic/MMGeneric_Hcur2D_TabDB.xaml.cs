@@ -1,18 +1,15 @@
 using System;
 using System.CodeDom.Compiler;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Markup;
 using BelneLia.BravilioCxs.CxsViewModel;
 using BelneLia.LanroVex.MMControls;
-using BelneLia.WpfControls.Engineering;
 
 namespace BelneLia.LanroVex.MMForms.Generic
 {
