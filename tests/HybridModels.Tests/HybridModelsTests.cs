@@ -13,7 +13,7 @@ using Xunit;
 
 namespace HybridModels.Tests
 {
-    //The 003 module and the view models of its pages, each attached as its page would be to a host
+    //The HybridModels module and the view models of its pages, each attached as its page would be to a host
     //stand-in of its own whose form parameter "main" is the block (or sensor) B1.
     public class HybridModelsTests
     {
