@@ -76,7 +76,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
             // first character.
             string appmdlobjdata = @"Top.appModelV8.";
 
-            bool mapped = false;
+            bool inputsOnly = false;
 
             string category = @"FVN_VARIABLE";
             string type = @"FVN_VARTYPE";
@@ -97,7 +97,7 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                 subtype = @"VARYBLOCK";
                 // Vary variables list only input variables; calculated variables are skipped
                 // below.
-                mapped = true;
+                inputsOnly = true;
             }
 
             // Swapping the category keyword for the type keyword addresses the sibling entry that
@@ -167,8 +167,8 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
             }
 
             ids = CxsConverter.ValueToStringArray(modeldata.ExpandDataPathAndGet(modelbasepath + @".Input.OUT_MODELVAR", @"child_ids"));
-            // The calculated ids are still read when mapped, but no rows are added from them.
-            if (!mapped && ids != null)
+            // The calculated ids are still read for inputs only, but no rows are added from them.
+            if (!inputsOnly && ids != null)
             {
                 foreach (var idstr in ids)
                 {

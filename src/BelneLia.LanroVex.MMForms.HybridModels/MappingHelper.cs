@@ -67,12 +67,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
             if (oplist != null && iCount > 0)
             {
                 string[] opstrings = new string[iCount];
-                bool[] found = new bool[iCount];
 
                 for (int j = 0; j < iCount; j++)
                 {
                     opstrings[j] = oplist.ElementAt(j); 
-                    found[j] = false;
                 }
 
                 // Looping over the master list keeps its order in the result. For example,
@@ -87,8 +85,6 @@ namespace BelneLia.LanroVex.MMForms.HybridModels
                         if (opstrings[j] == vt.UCase)
                         {
                             filteredOpTypes.Add(vt);
-                            // The found flags are set but never read afterwards.
-                            found[j] = true;
                             break;
                         }
                     }

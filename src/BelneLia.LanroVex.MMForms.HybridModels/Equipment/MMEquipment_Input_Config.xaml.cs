@@ -78,8 +78,8 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
         if (_deleteRowCommand == null)
         {
           _deleteRowCommand = new Microsoft.Practices.Composite.Presentation.Commands.DelegateCommand<object>(
-              new Action<object>(DeleteRowCommand_Executed),
-              new Func<object, bool>(DeleteRowCommand_CanExecute));
+              DeleteRowCommand_Executed,
+              DeleteRowCommand_CanExecute);
         }
 
         return _deleteRowCommand;

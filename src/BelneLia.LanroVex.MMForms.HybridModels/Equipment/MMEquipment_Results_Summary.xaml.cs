@@ -186,9 +186,9 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
         get
         {
           object y = ResolveParameter("y");
-          string youtrow = string.Format("@main.Input.OUTUROW.{0}", y);
-          string strDefault = CxsConverter.ValueToString(ExpandDataPathAndGet(youtrow, "value"));
-          return this.PM.GetPhysicalType(strDefault);
+          string unitTypePath = string.Format("@main.Input.OUTUROW.{0}", y);
+          string unitTypeName = CxsConverter.ValueToString(ExpandDataPathAndGet(unitTypePath, "value"));
+          return this.PM.GetPhysicalType(unitTypeName);
         }
       }
 
@@ -204,8 +204,8 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Equipment
         {
           return unitOptions;
         }
-        string youtuom = string.Format("@main.Input.OUTUOM.{0}", y);
-        Collection<string> options = CxsConverter.ValueToStringCollection(ExpandDataPathAndGet(youtuom, "option_list"));
+        string unitOptionsPath = string.Format("@main.Input.OUTUOM.{0}", y);
+        Collection<string> options = CxsConverter.ValueToStringCollection(ExpandDataPathAndGet(unitOptionsPath, "option_list"));
         if (options != null)
         {
           foreach (string option in options)

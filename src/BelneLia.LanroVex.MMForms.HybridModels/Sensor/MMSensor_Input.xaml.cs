@@ -21,15 +21,15 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
         /// </summary>
         protected override bool IsAllowedPasteTarget(DragEventArgs e)
         {
-            var tabFound = base.IsAllowedPasteTarget(e);
-            if (!tabFound)
+            var isAllowed = base.IsAllowedPasteTarget(e);
+            if (!isAllowed)
             {
                 // The name check must match the x:Name "gridVariables" in the XAML; renaming that
                 // element stops pastes there.
-                var mmGridColumn = Infragistics.Windows.Utilities.GetAncestorFromType(e.OriginalSource as DependencyObject, typeof(MMScrollAreaMS), false) as MMScrollAreaMS;
-                tabFound = mmGridColumn != null && String.Equals(mmGridColumn.Name, "gridVariables");
+                var scrollArea = Infragistics.Windows.Utilities.GetAncestorFromType(e.OriginalSource as DependencyObject, typeof(MMScrollAreaMS), false) as MMScrollAreaMS;
+                isAllowed = scrollArea != null && String.Equals(scrollArea.Name, "gridVariables");
             }
-            return tabFound;
+            return isAllowed;
         }
     }
 }

@@ -102,10 +102,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 		public int GetPhysicalType(string typeName)
 		{
 			var unitKind = 0;
-			var unitEnum = UnitEnumList.IndexOf(typeName);
-			if(unitEnum >= 0)
+			var index = UnitEnumList.IndexOf(typeName);
+			if(index >= 0)
 			{
-				unitKind = unitEnum + 1;
+				unitKind = index + 1;
 			}
 			return unitKind;
 		}
@@ -315,10 +315,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 						var unit = CxsConverter.ValueToString(ResolveViewPropertyPath("txtInUom_var1.Value"));
 						// Compared without regard to case, so the stored unit takes the exact
 						// spelling used in the option list and the dropdown can match it.
-						var selectedUnit = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.InvariantCultureIgnoreCase));
-						if (!String.IsNullOrEmpty(selectedUnit))
+						var matchingOption = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.InvariantCultureIgnoreCase));
+						if (!String.IsNullOrEmpty(matchingOption))
 						{
-							unit = selectedUnit;
+							unit = matchingOption;
 						}
 						_defaultUnit = unit;
 						_selectedUnit = unit;
@@ -532,10 +532,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 					if (_selectedUnit == null)
 					{
 						var unit = CxsConverter.ValueToString(ResolveViewPropertyPath("txtOutUom_var1.Value"));
-						var selectedUnit = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.InvariantCultureIgnoreCase));
-						if (!String.IsNullOrEmpty(selectedUnit))
+						var matchingOption = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.InvariantCultureIgnoreCase));
+						if (!String.IsNullOrEmpty(matchingOption))
 						{
-							unit = selectedUnit;
+							unit = matchingOption;
 						}
 						_selectedUnit = unit;
 						_defaultUnit = unit;
@@ -579,10 +579,10 @@ namespace BelneLia.LanroVex.MMForms.HybridModels.Sensor
 				var unit = CxsConverter.ValueToString(ResolveViewPropertyPath("txtOutUom_var1.Value"));
 				// Matches the stored unit to an option without regard to case and uses the
 				// option's spelling when one matches.
-				var selectedUnit = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.CurrentCultureIgnoreCase));
-				if (!String.IsNullOrEmpty(selectedUnit))
+				var matchingOption = UnitOptions.FirstOrDefault((p) => p.Equals(unit, StringComparison.CurrentCultureIgnoreCase));
+				if (!String.IsNullOrEmpty(matchingOption))
 				{
-					unit = selectedUnit;
+					unit = matchingOption;
 				}
 				_defaultUnit = unit;
 				this.SelectedUnit = unit;
