@@ -11,7 +11,6 @@ using BelneLia.BravilioCxs.CxsViewModel.Converters;
 using BelneLia.BravilioCxs.CxsViewModel.ViewData;
 using BelneLia.LanroVex.MMControls;
 using BelneLia.LanroVex.MMControls.BravilioObject;
-using BelneLia.LanroVex.MMControls.CompositeEvents;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Composite.Presentation.Commands;
 using System.Windows.Controls;
